@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class AddSoyPhaseData
+{
+    public GameObject prefSoy;
+    public string animationName;
+}

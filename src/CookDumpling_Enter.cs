@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CookDumpling_Enter : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+        Tips_Touch.Instance.ShowFinger1(transform.position, Vector2.zero, 0);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}

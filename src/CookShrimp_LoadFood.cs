@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class CookShrimp_LoadFood : Singleton<CookShrimp_LoadFood> {
+
+    public AddFoodData[] foodData;
+    public GameObject[] objPoses;
+    public Transform parent;
+
+    private int index;
+    private int finishedCount;
+
+    private void Start()
+    {
+        GameData gameData = DataManager.Instance.GetGameData();
+        foreach (var skyFood in gameData.listSkyFood)
+        {
+            for (int i = 0; i < foodData.Length; i++)
+            {
+                if (foodData[i].skyFoodName == skyFood)
+                {
+                    GameObject food = Instantiate(foodData[i].prefObj);
+                    food.transform.SetParent(parent, false);
+                    food.transform.position = new Vector3(8, 2 - finishedCount * 2, 0);
+                    finishedCount++;
+
+                    break;
+                }
+            }
+        }
+    }
+
+    public GameObject GetPosObj()
+    {
+        GameObject posObj = objPoses[index];
+        index++;
+        return posObj;
+    }
+}

@@ -1,0 +1,107 @@
+using UnityEngine;
+
+public class Destination : MonoBehaviour
+{
+    Vector3 backPos;
+
+
+    public Vector2 targetPos;//目的地
+    bool moveToTarget;
+    float defaultX;
+    float moveSpeed = 10;
+    void Start()
+    {
+        moveToTarget = true;
+        Game.Instance().rightWall.SetActive(false);
+
+        defaultX = transform.position.x;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (moveToTarget)
+        {
+            Vector2 originPos = transform.position;
+            Vector2 newPos = Vector2.MoveTowards(originPos, targetPos, Time.deltaTime * moveSpeed);
+            transform.position = (newPos);
+            if ((originPos - newPos).magnitude <= 0.01f)
+            {
+				
+                transform.position = (targetPos);
+                Game.Instance().rightWall.SetActive(true);
+                if (PlayerPrefs.GetInt("Level") == 3)
+                {
+                    gameObject.AddComponent<LeftRightMove>();
+                }
+                if (PlayerPrefs.GetInt("Level") == 2 || PlayerPrefs.GetInt("Level") == 14 || PlayerPrefs.GetInt("Level") == 18)
+                {
+                    gameObject.transform.Find("障碍 (1)").gameObject.GetComponent<Animator>().SetBool("move", true);
+                    gameObject.transform.Find("障碍").gameObject.GetComponent<Animator>().SetBool("move", true);
+                }
+                if (PlayerPrefs.GetInt("Level") == 6 || PlayerPrefs.GetInt("Level") == 7)
+                {
+                    gameObject.transform.Find("障碍").gameObject.GetComponent<Animator>().SetBool("move", true);
+                    Debug.Log("开始动画");
+
+                }
+                if (PlayerPrefs.GetInt("Level") == 8 || PlayerPrefs.GetInt("Level") == 10 || PlayerPrefs.GetInt("Level") == 9)
+                {
+                    gameObject.transform.Find("阻挡 (1)").gameObject.GetComponent<Animator>().SetBool("move", true);
+                    gameObject.transform.Find("阻挡").gameObject.GetComponent<Animator>().SetBool("move", true);
+                    Debug.Log("开始动画");
+
+                }
+                if (PlayerPrefs.GetInt("Level") == 13 || PlayerPrefs.GetInt("Level") == 20)
+                {
+                    GameObject.Find("小框").gameObject.GetComponent<Animator>().SetBool("move", true);
+
+                    Debug.Log("开始动画");
+
+                }
+
+                if (PlayerPrefs.GetInt("Level") == 15)
+                {
+                    GameObject.Find("小框 (1)").gameObject.GetComponent<Animator>().SetBool("move", true);
+                    Debug.Log(GameObject.Find("小框 (1)").gameObject.GetComponent<Animator>());
+                }
+
+				
+                moveToTarget = false;
+                Game.Instance().gameState = SmallGameState.wait;
+            }
+        }
+        if (Game.Instance().destinationCanMove)
+        {
+            Game.Instance().rightWall.gameObject.SetActive(false);
+            backPos = new Vector3(defaultX, transform.position.y, 0);
+            Vector2 originPos = transform.position;
+            Vector2 newPos = Vector2.MoveTowards(originPos, backPos, Time.deltaTime * moveSpeed);
+            transform.position = newPos;
+            if ((originPos - newPos).magnitude <= 0.01f)
+            {
+                transform.position = backPos;
+                int basicChances = PlayerPrefs.GetInt("basicChances");
+                basicChances -= 1;
+                PlayerPrefs.SetInt("basicChances", basicChances);
+                PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level") + 1);
+                Game.Instance().destinationCanMove = false;
+                Game.Instance().isWin = true;
+                Destroy(gameObject);   
+
+                
+            }
+        }
+
+
+
+
+
+
+
+
+
+
+
+    }
+}

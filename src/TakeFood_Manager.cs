@@ -1,0 +1,13 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class TakeFood_Manager : MonoBehaviour {
+
+	void Start ()
+    {
+	}
+	
+	void Update ()
+    {     
+	}
+}

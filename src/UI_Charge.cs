@@ -1,0 +1,34 @@
+/*
+ * Fills a bar by cutting a sprite from the left of the current sprite's texture, in proportion to
+ * curVal over maxVal.
+ */
+using UnityEngine;
+
+public class UI_Charge : Singleton<UI_Charge> {
+
+	public SpriteRenderer sr;
+
+	// Use this for initialization
+	void Start () {
+		SetValue(0,1);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	public void SetValue(float curVal,float maxVal)
+	{
+		var t = sr.sprite.texture;
+		float width = t.width * (curVal / maxVal);
+		float height = t.height ;
+		// The width is clamped between 1 pixel and the full texture width. For example, a
+		// 200-pixel texture at 30 of 60 gives a 100-pixel sprite, and a value of 0 gives 1 pixel.
+		width = width <= 0 ? 1 : width;
+		width = width > t.width ? t.width : width;
+		// The pivot sits at the middle of the left edge, so the bar grows to the right.
+		Sprite sha = Sprite.Create(t,new Rect(0,0,width,height),new Vector2(0,0.5f));
+		sr.sprite = sha;
+	}
+}
