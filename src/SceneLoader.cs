@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public class SmallGameSceneLoader : Singleton<SceneLoader>
+public class SceneLoader : Singleton<SceneLoader>
 {
 	public Canvas canvas;
 	private AsyncOperation asyncOperation;
