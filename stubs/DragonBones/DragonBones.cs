@@ -75,7 +75,7 @@ namespace DragonBones
         {
             string name = animationName ?? state?.name;
             if (name != printedName || Engine.FrameCount - printedFrame > 1)
-                Engine.Print("[armature] " + owner.name + ": " + name + (playTimes == 0 ? " (loop)" : ""));
+                Engine.Print("[armature] " + Engine.PathOf(owner.gameObject) + ": " + name + (playTimes == 0 ? " (loop)" : ""));
             printedName = name;
             printedFrame = Engine.FrameCount;
             return Set(name, 0, true, playTimes < 0 ? 0 : playTimes);

@@ -160,6 +160,19 @@ namespace UnityEngine
         // ---- scenes ----
 
         public static string ActiveScene => activeScene;
+
+        /// An object's name after its parents' names, as in "UI/卷轴面板/卷轴".
+        public static string PathOf(GameObject go) =>
+            go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
+
+        /// Every object in the loaded scenes, active or not, oldest first.
+        public static List<GameObject> Objects()
+        {
+            var list = new List<GameObject>();
+            foreach (Component c in live)
+                if (c is Transform t && !t.dead) list.Add(t.gameObject);
+            return list;
+        }
         public static int FrameCount => frame;
 
         internal static AsyncOperation LoadSceneAsync(string name)
@@ -436,7 +449,7 @@ namespace UnityEngine
                 bool engine = t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
+                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly) continue;
                     if (!engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
                     object v = CopyValue(f.GetValue(from), map);
                     if (v != Skip) f.SetValue(to, v);
@@ -462,7 +475,7 @@ namespace UnityEngine
             }
             Type type = v.GetType();
             if (type.IsValueType) return v;
-            if (!type.IsSerializable || typeof(Delegate).IsAssignableFrom(type)) return Skip;
+            if ((type.Attributes & TypeAttributes.Serializable) == 0 || typeof(Delegate).IsAssignableFrom(type)) return Skip;
             object clone = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
             CopyFields(v, clone, map);
             return clone;
