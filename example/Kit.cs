@@ -51,6 +51,7 @@ namespace Example
         /// Registers a cooking scene: the base plus the cooking kit.
         public static void CookingScene(string name, Action build) => Scene(name, () => { Cooking(); build(); });
 
+        /// An object at the world position (x, y), under parent if one is given.
         public static GameObject Obj(string name, float x = 0, float y = 0, GameObject parent = null)
         {
             var go = new GameObject(name);

@@ -66,7 +66,6 @@ namespace Example
             });
 
             GameObject menu = Ui("菜单").Off();
-            GameObject ui = GameObject.Find("UI");
             Obj("餐馆").Add<ResturantManager>(m =>
             {
                 m.boneCatWaiter = Obj("猫服务员", -4, 0).Bones();
@@ -94,15 +93,16 @@ namespace Example
                 Btn("关闭菜单", menu, () => ResturantManager.Instance.CloseMenu());
             });
 
-            Image bag = Picture("金币袋", ui);
+            GameObject bar = Ui("金币栏");
+            Image bag = Picture("金币袋", bar);
             bag.transform.position = new Vector3(-8, 4, 0);
-            ui.Add<GoldManager>(g => { g.imageGold = bag; g.textGoldNum = Label("金币数", ui); });
+            bar.Add<GoldManager>(g => { g.imageGold = bag; g.textGoldNum = Label("金币数", bar); });
         }
 
         /// A seated guest: walking and eating armatures, the two tips and the coin it pays with.
         static GameObject Role(string role)
         {
-            GameObject go = Obj(role, -8, 0.28f);
+            GameObject go = Obj(role);
             go.Box(2, 3);
             go.Add<ResturantRole>(r =>
             {
@@ -114,6 +114,7 @@ namespace Example
                 r.offset = new Vector3(1, 0, 0);
                 r.prefGold = Coin();
             });
+            go.transform.position = new Vector3(-8, 0.28f, 0);
             return Prefab(go);
         }
 

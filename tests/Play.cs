@@ -39,7 +39,9 @@ public static class Play
         return Log;
     }
 
-    public static GameObject Find(string name) => GameObject.Find(name) ?? Engine.Objects().Find(o => o.name == name);
+    /// An object by name or by the end of its path ("a/b"), active ones first.
+    public static GameObject Find(string name) => GameObject.Find(name)
+        ?? Engine.Objects().Find(o => { string p = Engine.PathOf(o); return p == name || p.EndsWith("/" + name); });
 
     public static T Get<T>(string name) => Find(name).GetComponent<T>();
 
