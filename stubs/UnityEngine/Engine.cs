@@ -204,6 +204,7 @@ namespace UnityEngine
         {
             foreach (Component c in live.ToArray())
                 if (c is Transform t && !t.dead && t.parent == null) DestroyNow(t.gameObject);
+            foreach (Component c in live) c.dead = c.gameObject.dead = true;
             live.Clear();
             coroutines.Clear();
             invokes.Clear();
