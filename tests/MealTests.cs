@@ -96,7 +96,7 @@ public class MealTests
         Assert.True(Play.Find("分类2").activeSelf);
 
         Play.Do("press 炸虾\nwait 0.1");
-        Assert.Equal("炸虾", Play.Data.selectDishName);
+        Assert.Equal(("炸虾", -8f), (Play.Data.selectDishName, Play.Data.rolePos.x));
         Assert.True(Play.Find("关闭").activeSelf);
         Play.Do("press 关闭\nwait 4");
         Assert.False(Play.Find("卷轴面板").activeSelf);
