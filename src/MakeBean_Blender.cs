@@ -74,7 +74,7 @@ public class MakeBean_Blender : Common_Item
     private void UpdateBlenderAnimation()
     {
         float progress = curCharge / maxCharge;
-        if (progress < 0.2f && curAnimationName != "Shake1")
+        if (progress > 0 && progress < 0.2f && curAnimationName != "Shake1")
         {
             curAnimationName = "Shake1";
             bone.animation.Play("Shake1", 0);
