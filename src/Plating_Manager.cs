@@ -37,6 +37,11 @@ public class Plating_Manager : MonoBehaviour
 		}
 	}
 
+	void OnDestroy ()
+	{
+		ChineseFoodNotificationCenter.GetInstance ().RemoveObserver ("SETUP_ORNAMENT", SetupOrnament);
+	}
+
 	void SetupOrnament (NotifyEvent evt)
 	{
 		count--;
