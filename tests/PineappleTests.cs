@@ -19,6 +19,7 @@ public class PineappleTests
         Play.Saw("完成", "当前菜式菠萝饭", "[armature] UI/卷轴面板/卷轴: 阶段4");
         Assert.Equal(Color.white, Play.Get<SpriteRenderer>("图标3").color);
         Assert.False(Play.Get<Animation>("菠萝(Clone)").isPlaying);
+        Assert.True(Play.Data.makeTime > 0);
         Assert.Equal(0, Engine.Exceptions);
     }
 
@@ -38,6 +39,7 @@ public class PineappleTests
         Play.Saw("关门/门: 关好", "制作完毕", "[sound] 完成", "开始烤", "时间到了", "当前菜式菠萝饭");
         Assert.Equal(Play.Get<Roast_PineappleBox>("菠萝").spRoast, Play.Get<SpriteRenderer>("菠萝").sprite);
         Assert.Equal(Play.Get<RoastBox>("烤箱").spOpen, Play.Get<SpriteRenderer>("烤箱").sprite);
+        Assert.True(Play.Data.makeTime > 0);
         Assert.Equal(0, Engine.Exceptions);
     }
 

@@ -25,6 +25,7 @@ public class PlatingTests
         Play.Saw("创建预制体餐盒(Clone)", "摆好装饰", "[sound] 摆放装饰", "摆好装饰 (1)", "[sound] 摆放装饰", "摆好菜品", "当前菜式豆腐",
             "[sound] 摆放菜品", "全部阶段完成", "将寿司放回盘内", "[scene] 餐馆内部");
         Assert.Equal(new[] { "豆腐", "豆腐", "豆腐" }, Foods());
+        Assert.True(Play.Data.makeTime > 0);
         Assert.Equal(0, Engine.Exceptions);
     }
 

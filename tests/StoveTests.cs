@@ -39,6 +39,7 @@ wait 0.5");
             "泡泡3: Scoop", "泡泡2: Scoop", "泡泡1: Scoop", "等待调节火3", "[sound] 加粉末", "完成煎饺子", "[sound] 完成");
         Assert.Equal(1, Play.Get<CookSoyBean_Pan>("锅").mat.color.a);
         Assert.False(Play.Get<DragonBones.UnityArmatureComponent>("锅").animation.isPlaying);
+        Assert.True(Play.Data.makeTime > 0);
         Assert.Equal(0, Engine.Exceptions);
     }
 
@@ -73,6 +74,7 @@ wait 2");
         Assert.NotNull(Play.Find("面条段(Clone)"));
         Assert.NotNull(Play.Find("青菜段(Clone)"));
         Assert.Equal(1, Play.Get<MeshRenderer>("面").material.color.a);
+        Assert.True(Play.Data.makeTime > 0);
         Assert.Equal(0, Engine.Exceptions);
     }
 
@@ -98,6 +100,7 @@ up
 wait 2");
         Play.Saw("炒锅: 炒饭 (loop)", "菠萝勺(Clone): Drop", "等待调节火3", "搅拌1\n搅拌完毕", "炒锅: 炒饭1 (loop)", "搅拌2\n搅拌完毕",
             "炒锅: 炒饭2 (loop)", "完成手势操作", "完成煎饺子");
+        Assert.True(Play.Data.makeTime > 0);
         Assert.Equal(0, Engine.Exceptions);
     }
 

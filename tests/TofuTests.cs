@@ -19,6 +19,7 @@ public class TofuTests
             "完成", "[sound] 闪亮1", "当前菜式豆腐");
         Assert.Null(Play.Find("盖子"));
         Assert.False(Play.Get<DragonBones.UnityArmatureComponent>("料理机").animation.isPlaying);
+        Assert.True(Play.Data.makeTime > 0);
         Assert.Equal(0, Engine.Exceptions);
     }
 
@@ -48,6 +49,7 @@ public class TofuTests
         Play.Do("down 砝码2\nmove 砝码位2\nup\nwait 1");
         Play.Saw("[sound] 摆1", "压浆完毕", "当前菜式豆腐", "[sound] 摆1");
         Assert.Equal(Play.Find("砝码位2").transform, Play.Find("砝码2").transform.parent);
+        Assert.True(Play.Data.makeTime > 0);
         Assert.Equal(0, Engine.Exceptions);
     }
 }
