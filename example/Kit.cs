@@ -30,7 +30,7 @@ namespace Example
             return Array.ConvertAll(Dishes, d => new ScrollDishData
             {
                 dishName = d[0],
-                phaseData = Array.ConvertAll(d[1..], s => new ScrollPhaseData { gameName = s, animationName = "阶段" + Array.IndexOf(d, s) }),
+                phaseData = Array.ConvertAll(d[1..], s => new ScrollPhaseData { gameName = s, animationName = "阶段" + Array.IndexOf(d, s, 1) }),
             });
         }
 
