@@ -181,7 +181,7 @@ namespace UnityEngine
             contacts.UnionWith(now);
         }
 
-        // Moves a body along one axis; a solid collider that it newly meets stops it there.
+        // Moves a body along one axis; a solid collider that it newly meets stops it there, touching it.
         static void Move(Rigidbody2D rb, Vector2 delta, List<Collider2D> all, HashSet<(Collider2D, Collider2D)> blocked)
         {
             if (delta == Vector2.zero) return;
@@ -198,7 +198,8 @@ namespace UnityEngine
                 {
                     if (o.gameObject == rb.gameObject || o.isTrigger || !m.Overlaps(o) || was.Contains((m, o))) continue;
                     blocked.Add((m, o));
-                    t.position = before;
+                    float depth = delta.x != 0 ? m.Half.x + o.Half.x - Math.Abs(m.Center.x - o.Center.x) : m.Half.y + o.Half.y - Math.Abs(m.Center.y - o.Center.y);
+                    t.position -= (Vector3)(delta.normalized * Math.Min(depth, delta.magnitude));
                     Vector2 v = rb.velocity;
                     if (delta.x != 0) v.x = 0; else v.y = 0;
                     rb.velocity = v;
