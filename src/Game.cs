@@ -280,7 +280,7 @@ public class Game : MonoBehaviour {
         Destroy(lastLevelObj);
         PlayerPrefs.SetInt("basicChances",3);
         shootOutNum = 1;
-        curLevelObj = (GameObject)Instantiate(Resources.Load("关卡" + PlayerPrefs.GetInt("Level")));
+        curLevelObj = (GameObject)Instantiate(Resources.Load("收集药丸/关卡" + PlayerPrefs.GetInt("Level")));
         lastLevelObj = curLevelObj;
 
     }
