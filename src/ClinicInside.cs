@@ -14,6 +14,7 @@ public class ClinicInside : MonoBehaviour {
         doorClose.SetActive(false);
         dogAnimation.animation.Play("walkFront2", 1);
         StartCoroutine(MakeStop());
+        Singleton<SceneLoader>.Instance.ShowScene();
     }
 
     IEnumerator MakeStop()
