@@ -25,7 +25,7 @@ public class Destination : MonoBehaviour
             Vector2 originPos = transform.position;
             Vector2 newPos = Vector2.MoveTowards(originPos, targetPos, Time.deltaTime * moveSpeed);
             transform.position = (newPos);
-            if ((originPos - newPos).magnitude <= 0.01f)
+            if ((targetPos - newPos).magnitude <= 0.01f)
             {
 				
                 transform.position = (targetPos);
@@ -78,7 +78,7 @@ public class Destination : MonoBehaviour
             Vector2 originPos = transform.position;
             Vector2 newPos = Vector2.MoveTowards(originPos, backPos, Time.deltaTime * moveSpeed);
             transform.position = newPos;
-            if ((originPos - newPos).magnitude <= 0.01f)
+            if (((Vector2)backPos - newPos).magnitude <= 0.01f)
             {
                 transform.position = backPos;
                 int basicChances = PlayerPrefs.GetInt("basicChances");
