@@ -68,7 +68,7 @@ namespace Example
                 s.objSuccessUI = Panel("成功面板", main, s);
                 s.text_level = Label("当前关卡", s.objSuccessUI);
                 s.text_life = Label("剩余机会", s.objSuccessUI);
-                s.text_gold = Label("星星", s.objSuccessUI);
+                s.text_gold = Label("获得星星", s.objSuccessUI);
                 Fireworks(s.objSuccessUI);
             });
         });
