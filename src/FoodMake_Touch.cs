@@ -33,7 +33,7 @@ public class FoodMake_Touch : Common_Item {
     }
     private void Ready(NotifyEvent obj)
     {
-        if (state != State.idle)
+        if (state != State.disable)
         {
             return;
         }
