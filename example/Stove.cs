@@ -1,8 +1,10 @@
-// The stove that 煮豆浆, 炒面 and 炒菠萝饭 cook on (CookDumpling_WorkProgress with no dumplings to put
-// in): the progress bar with a mark per phase, where cooking waits for the fire size and the phase's
-// step object; the fire gauge with its buttons (加火, 减火), the switch (开关) and the flame.
+// The stove that every CookDumpling_WorkProgress scene cooks on: the progress bar with a mark per
+// phase, where cooking waits for the fire size and the phase's step object; the fire gauge with its
+// buttons (加火, 减火 at 5.1, ±2, where the work progress points its finger), the switch (开关), the
+// flame and the smoke; and the foods tapped into it.
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 using static Example.Kit;
 
 namespace Example
@@ -35,9 +37,27 @@ namespace Example
             At(Btn("减火", ui, fire.ReduceFire), 5.1f, -2);
             At(Btn("开关", ui, work.OpenFire), 5.1f, -4);
             Obj("火", 0, -3).Add<ParticleSystem>().gameObject.Add<FryNoodle_OpenFire>();
+            Obj("烟", 0, 1).Add<ParticleSystem>().gameObject.Add<Ef_Smoke>();
             return work;
         }
 
         public static void At(Component c, float x, float y) => c.transform.position = new Vector3(x, y, 0);
+
+        /// Foods to tap (a Button each) that glide to their slots; each lays a colour that follows
+        /// the progress.
+        public static void Foods(string name, bool destroyOnDest, params Vector2[] slots)
+        {
+            GameObject plate = Obj(name + "盘", -7, 0);
+            plate.Add<CookDumpling_Enter>();
+            for (int i = 0; i < slots.Length; i++)
+            {
+                GameObject slot = Obj("位" + (i + 1), slots[i].x, slots[i].y);
+                GameObject food = Ui(name + (i + 1), plate);
+                food.transform.position = new Vector3(-7, 3 - 2 * i, 0);
+                food.Add<Image>(m => m.sprite = Art());
+                CookDumpling_Dumpling d = food.Add<CookDumpling_Dumpling>(f => { f.img = Picture("焦色", food); f.destroyOnDest = destroyOnDest; });
+                food.Add<Button>().onClick.AddListener(() => d.MoveTo(slot));
+            }
+        }
     }
 }

@@ -8,9 +8,10 @@ public class ChopTests
     [Fact]
     public void EachTapChopsAndTheLastPhaseFinishes()
     {
-        Play.New("剁菜", "煎饺", "wait 1\n" + string.Concat(System.Linq.Enumerable.Repeat(Tap, 6)) + "wait 6");
-        Play.Saw("创建预制体肉馅(Clone)", "[sound] 切", "肉: 剁1", "刀: 刀1", "肉: 剁2", "刀: 刀2", "完成肉馅(Clone)", "卷轴: 阶段2", "包饺子");
+        Play.New("剁菜", "煎饺", "wait 1\n" + string.Concat(System.Linq.Enumerable.Repeat(Tap, 6)));
         Assert.Equal(30, Play.Get<Transform>("刀").eulerAngles.z, 2);
+        Play.Do("wait 6");
+        Play.Saw("创建预制体肉馅(Clone)", "[sound] 切", "肉: 剁1", "刀: 刀1", "肉: 剁2", "刀: 刀2", "完成肉馅(Clone)", "卷轴: 阶段2", "[scene] 包饺子");
         Assert.Equal(0, Engine.Exceptions);
     }
 
