@@ -1,7 +1,7 @@
 // 寿司摆盘: plating, the last phase of every dish but 炒面 (J28). The plate takes the dish's sprite;
 // Plating_LoadData loads the dish's containers (SushiContainers, kept into 餐馆内部 where the guest
 // eats from them): three containers holding the dish's food, or, for the shrimp dishes, filled by
-// Plating_LoadSkyFood with the saved sky foods. Drag each ornament onto its spot (its guide line
+// Plating_LoadSkyFood with the saved sky foods (two for 白灼虾, whose two shrimps fill them). Drag each ornament onto its spot (its guide line
 // shows while held); the dish's count of ornaments set up finishes the scene.
 using System;
 using UnityEngine;
@@ -52,10 +52,11 @@ namespace Example
         static GameObject Containers(string dish)
         {
             bool sky = dish == "炸虾" || dish == "白灼虾";
+            int n = dish == "白灼虾" ? 2 : 3;
             GameObject go = Obj("餐盒");
-            var boxes = new Container[3];
-            var foods = new GameObject[3];
-            for (int i = 0; i < 3; i++)
+            var boxes = new Container[n];
+            var foods = new GameObject[n];
+            for (int i = 0; i < n; i++)
             {
                 GameObject box = Obj("容器" + (i + 1), -6, 3.5f - 2.3f * i, go), food = foods[i] = Obj("食物", -6, 3.5f - 2.3f * i, box);
                 Animator animator = food.Add<Animator>();
@@ -64,13 +65,13 @@ namespace Example
                 if (!sky) Obj(dish, -6, 3.5f - 2.3f * i, food).Look();
             }
             go.Add<SushiContainers>(s => s.objContainers = boxes);
-            if (sky) go.Add<Plating_LoadSkyFood>(l => { l.objContainers = foods; l.skyFoodData = new[] { new PlatingSkyFoodData { skyFoodName = "虾", prefObj = Shrimp() } }; });
+            if (sky) go.Add<Plating_LoadSkyFood>(l => { l.objContainers = foods; l.skyFoodData = Array.ConvertAll(new[] { "虾", "茄子", "南瓜" }, f => new PlatingSkyFoodData { skyFoodName = f, prefObj = Food(f) }); });
             return Prefab(go);
         }
 
-        static GameObject Shrimp()
+        static GameObject Food(string name)
         {
-            GameObject go = Obj("虾");
+            GameObject go = Obj(name);
             go.Look();
             return Prefab(go);
         }

@@ -10,7 +10,7 @@ namespace Example
         public static void Register() => CookingScene("空中切菜", () =>
         {
             Obj("消除墙", 0, -6).Tagged("Wall").Box(60, 1, true);
-            Obj("食物生成器").Add<SkyFood_FoodSpawner>(s => s.prefFood = new[] { Veg("茄子"), Veg("青椒") });
+            Obj("食物生成器").Add<SkyFood_FoodSpawner>(s => s.prefFood = new[] { Veg("茄子"), Veg("南瓜") });
             Obj("图标").Add<CutFood_CutProgress>(p =>
             {
                 p.postNotifyEventType = "GAME_FINISHED";

@@ -36,9 +36,9 @@ public class PlatingTests
         DataManager data = DataManager.Instance;
         data.SaveSelectRole("小狗");
         data.SaveRoleTransform(new Vector3(8, 0.28f, 0), Vector3.one, Quaternion.identity);
-        foreach (string food in new[] { "鱼", "虾", "虾", "虾", "虾" }) data.AddSkyFood(food);
-        Play.Restart("寿司摆盘", "白灼虾", "wait 0.5\ndown 装饰\nmove 装饰位\nup\nwait 1\n" + Rest + "wait 4.5");
-        Assert.Equal(new[] { "虾(Clone)", "虾(Clone)", "虾(Clone)" }, Foods());
+        foreach (string food in new[] { "鱼", "虾", "虾", "茄子", "南瓜" }) data.AddSkyFood(food);
+        Play.Restart("寿司摆盘", "炸虾", "wait 0.5\ndown 装饰\nmove 装饰位\nup\nwait 1\n" + Rest + "wait 4.5");
+        Assert.Equal(new[] { "虾(Clone)", "虾(Clone)", "茄子(Clone)" }, Foods());
         Play.Do("wait 1.8");
         Assert.Equal(new Vector3(9, 0, 0), Play.Find("容器2").transform.position);
         Assert.Equal(new Vector3(11, 0, 0), Play.Find("容器3").transform.position);
@@ -47,7 +47,7 @@ public class PlatingTests
         Play.Saw("[scene] 餐馆内部", "移动到盘中,激活动画器", "吃: Eat", "吃: Eat", "吃: Eat", "吃完,开始评价", "吃: Delicious", "[sound] 金币出现");
         Assert.Null(Object.FindObjectOfType<SushiContainers>());
         Assert.Equal(3, Engine.Objects().Count(o => o.name == "金币(Clone)"));
-        Assert.Equal(0, DataManager.Instance.GetDishData("白灼虾").curPhase);
+        Assert.Equal(0, DataManager.Instance.GetDishData("炸虾").curPhase);
         Assert.Equal(0, Engine.Exceptions);
     }
 
