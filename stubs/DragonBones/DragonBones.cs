@@ -62,7 +62,6 @@ namespace DragonBones
         internal ArmatureAnimation(UnityArmatureComponent owner) { this.owner = owner; }
 
         public bool isPlaying => state != null && state.playing;
-        public AnimationState lastAnimationState => state;
 
         AnimationState Set(string name, float progress, bool playing, int playTimes)
         {

@@ -173,7 +173,7 @@ namespace UnityEngine
                 if (c is Transform t && !t.dead) list.Add(t.gameObject);
             return list;
         }
-        public static int FrameCount => frame;
+        internal static int FrameCount => frame;
 
         internal static AsyncOperation LoadSceneAsync(string name)
         {

@@ -129,7 +129,6 @@ namespace UnityEngine
 
         public void SetInteger(string name, int value) => Set(name, value);
         public void SetBool(string name, bool value) => Set(name, value);
-        public int GetInteger(string name) => values.TryGetValue(name, out object v) ? (int)v : 0;
         public bool GetBool(string name) => values.TryGetValue(name, out object v) && (bool)v;
 
         void Set(string name, object value)
@@ -184,7 +183,6 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
         [NonSerialized] internal bool dirty;
         [NonSerialized] Material _material;
         static Material defaultMaterial;
@@ -200,9 +198,8 @@ namespace UnityEngine.UI
         public CanvasRenderer canvasRenderer => GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>();
 
         public virtual void SetMaterialDirty() => dirty = true;
-        public virtual void SetVerticesDirty() => dirty = true;
 
-        protected virtual void OnEnable() { SetMaterialDirty(); SetVerticesDirty(); }
+        protected virtual void OnEnable() => SetMaterialDirty();
 
         public virtual void Rebuild(CanvasUpdate update)
         {

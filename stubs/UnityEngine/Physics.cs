@@ -59,7 +59,7 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity { get; set; }
-        public float angularVelocity { get; set; }
+        internal float angularVelocity;
         public float mass { get; set; } = 1;
         public float gravityScale { get; set; } = 1;
         public RigidbodyConstraints2D constraints { get; set; }
@@ -93,7 +93,7 @@ namespace UnityEngine
     public static class Physics2D
     {
         public const int DefaultRaycastLayers = ~4;
-        public static Vector2 gravity = new Vector2(0, -9.81f);
+        internal static Vector2 gravity = new Vector2(0, -9.81f);
         internal static readonly HashSet<(Collider2D, Collider2D, bool)> contacts = new HashSet<(Collider2D, Collider2D, bool)>();
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) =>
