@@ -107,16 +107,69 @@ public class MealTests
     }
 
     [Fact]
-    public void NoodlesAreEatenThenEachCoinGoesToTheBag()
+    public void AWholeNoodleMealFromTheStreetIsEatenAndPaidInCoins()
     {
-        Served("炒面", 30, 60);
-        Play.Do("wait 5.8\nclick 7 -0.28\nwait 1\nclick 8 -0.28\nwait 1\nclick 9 -0.28\nwait 1.2");
+        Play.New("寿司游戏入口", null, @"wait 1
+click 小猴(Clone)
+wait 4
+click 小猴(Clone)
+wait 6
+click 小猴(Clone)
+wait 2.1
+press 炒面
+wait 6.4
+click 切口
+wait 3
+click 切口
+wait 8.5
+down 刀
+move -1 -1.5
+up
+wait 1.2
+down 刀
+move -1.5 0 0.5
+up
+wait 2
+down 刀
+move 0 0.2
+move 0 1.8
+move 0 0.5
+up
+wait 7.5
+press 开关
+wait 1.2
+press 加火
+down 面条(Clone)
+move 炒锅
+up
+wait 4
+press 加火
+down 青菜(Clone)
+move 炒锅
+up
+wait 2
+press 减火
+down 0 -2
+move 0 0.5 0.5
+up
+wait 1.2
+down 0 0.4
+move 0 -2 0.5
+up
+wait 15
+click 7 0
+wait 1.2
+click 8 0
+wait 1.2
+click 9 0
+wait 1.2");
         Assert.Equal("3", Play.Get<Text>("金币数").text);
         Play.Do("wait 4");
-        Play.Saw("小狗(Clone)/吃: EatNoodle", "吃完,开始评价", "吃: Delicious", "[sound] 金币出现", "[sound] 金币收到工具栏", "保存游玩次数", "[scene] 寿司迷宫");
+        Play.Saw("[scene] 餐馆内部", "卷轴: 阶段1", "[scene] 拉面", "卷轴: 阶段2", "[scene] 切菜", "卷轴: 阶段3", "[scene] 炒面",
+            "全部阶段完成", "[scene] 餐馆内部", "小猴(Clone)/吃: EatNoodle", "吃完,开始评价", "吃: Delicious",
+            "[sound] 金币出现", "[sound] 金币收到工具栏", "保存游玩次数", "[scene] 寿司迷宫");
         Assert.Equal(3, Count("[sound] 金币收到工具栏"));
-        Assert.Equal(3, Play.Data.gold);
-        Assert.Equal(1, Play.Data.playGameTimes);
+        Assert.Equal((3, 1), (Play.Data.gold, Play.Data.playGameTimes));
         Assert.Equal(0, Play.Data.makeTime);
         Assert.Equal(0, DataManager.Instance.GetDishData("炒面").curPhase);
         Assert.Equal(0, Engine.Exceptions);
