@@ -49,17 +49,13 @@ namespace Example
                     Engine.Run(Number(rest));
                     break;
                 case "click":
-                    if ((p = Point(rest)) == null) return;
-                    Engine.SetMouse(p.Value);
-                    Engine.PressMouse();
-                    Engine.Step();
-                    Engine.ReleaseMouse();
-                    Engine.Step();
-                    break;
                 case "down":
                     if ((p = Point(rest)) == null) return;
                     Engine.SetMouse(p.Value);
                     Engine.PressMouse();
+                    Engine.Step();
+                    if (cmd == "down") break;
+                    Engine.ReleaseMouse();
                     Engine.Step();
                     break;
                 case "move":

@@ -321,7 +321,7 @@ namespace UnityEngine
 
         internal static void Call(MonoBehaviour mb, string name) => Send(mb, name);
 
-        internal static void Send(Component c, string name, object arg = null, bool hasArg = false)
+        internal static void Send(Component c, string name, object arg = null)
         {
             MethodInfo m = Method(c.GetType(), name);
             if (m == null) return;
@@ -333,11 +333,11 @@ namespace UnityEngine
             });
         }
 
-        internal static void Send(GameObject go, string name, object arg, bool hasArg)
+        internal static void Send(GameObject go, string name, object arg)
         {
             if (!go.activeInHierarchy) return;
             foreach (Component c in go.comps.ToArray())
-                if (c is MonoBehaviour && !c.dead) Send(c, name, arg, hasArg);
+                if (c is MonoBehaviour && !c.dead) Send(c, name, arg);
         }
 
         internal static void Guard(Action act)

@@ -129,8 +129,8 @@ namespace UnityEngine
             return c;
         }
 
-        public void SendMessage(string methodName) => Engine.Send(this, methodName, null, false);
-        public void SendMessage(string methodName, object value) => Engine.Send(this, methodName, value, true);
+        public void SendMessage(string methodName) => Engine.Send(this, methodName, null);
+        public void SendMessage(string methodName, object value) => Engine.Send(this, methodName, value);
 
         /// Finds an active object by name, or by a path of names separated by '/'.
         public static GameObject Find(string name)

@@ -161,21 +161,21 @@ namespace UnityEngine
                 (Collider2D a, Collider2D b, bool trigger) = p;
                 if (trigger)
                 {
-                    if (a.Live && b.Live) Engine.Send(a.gameObject, "OnTriggerEnter2D", b, true);
-                    if (a.Live && b.Live) Engine.Send(b.gameObject, "OnTriggerEnter2D", a, true);
+                    if (a.Live && b.Live) Engine.Send(a.gameObject, "OnTriggerEnter2D", b);
+                    if (a.Live && b.Live) Engine.Send(b.gameObject, "OnTriggerEnter2D", a);
                     continue;
                 }
                 Vector2 point = b.ClosestPoint(a.Center);
                 var contact = new[] { new ContactPoint2D { point = point } };
-                if (a.Live && b.Live) Engine.Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b, contacts = contact }, true);
-                if (a.Live && b.Live) Engine.Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a, contacts = contact }, true);
+                if (a.Live && b.Live) Engine.Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b, contacts = contact });
+                if (a.Live && b.Live) Engine.Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a, contacts = contact });
             }
             foreach (var p in contacts)
             {
                 (Collider2D a, Collider2D b, bool trigger) = p;
                 if (now.Contains(p) || !trigger || a.dead || b.dead) continue;
-                if (a.gameObject.activeInHierarchy) Engine.Send(a.gameObject, "OnTriggerExit2D", b, true);
-                if (b.gameObject.activeInHierarchy) Engine.Send(b.gameObject, "OnTriggerExit2D", a, true);
+                if (a.gameObject.activeInHierarchy) Engine.Send(a.gameObject, "OnTriggerExit2D", b);
+                if (b.gameObject.activeInHierarchy) Engine.Send(b.gameObject, "OnTriggerExit2D", a);
             }
             contacts.Clear();
             contacts.UnionWith(now);
