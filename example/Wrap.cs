@@ -1,5 +1,5 @@
 // 包饺子: each dumpling is folded by the wrap gesture (J15), then pinched at its two corners (J17);
-// its LIGHT_ICON lights an icon and brings the next dumpling, and the last icon ends the scene.
+// its LIGHT_ICON lights an icon, the done dumpling goes and the next comes; the last icon ends the scene.
 using DragonBones;
 using UnityEngine;
 using static Example.Kit;
@@ -51,7 +51,7 @@ namespace Example
                 };
             });
             GameObject spots = Obj("捏合点", 0, 0, go).Off();
-            Obj("捏", 0, 0, go).Add<FoodMake_MakeDumpling>(m =>
+            go.Add<FoodMake_MakeDumpling>(m =>
             {
                 m.mask = 1;
                 m.objMakePos = spots;

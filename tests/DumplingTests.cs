@@ -30,6 +30,7 @@ public class DumplingTests
         Assert.Equal(Color.white, Play.Get<SpriteRenderer>("图标1").color);
         Assert.Equal(Color.gray, Play.Get<SpriteRenderer>("图标2").color);
         Assert.True(Play.Find("饺子皮区").activeSelf);
+        Assert.Single(Engine.Objects(), o => o.name == "饺子(Clone)");
         Play.Do(Fold + Pinch);
         Play.Saw("[sound] 闪亮1", "制作完毕", "饺子制作完毕", "[sound] 闪亮1", "完成", "[sound] 完成");
         Assert.Equal(Color.white, Play.Get<SpriteRenderer>("图标2").color);
@@ -43,7 +44,7 @@ public class DumplingTests
     public void AHoldOnTheMarkedCornerChargesAndZoomsAndALetGoDrains()
     {
         Play.New("包饺子", "蒸饺", Fold + "down 1.5 -0.5\nwait 0.5\nup\ndown -1.5 -0.5\nwait 0.5");
-        FoodMake_MakeDumpling pinch = Play.Get<FoodMake_MakeDumpling>("捏");
+        FoodMake_MakeDumpling pinch = Play.Get<FoodMake_MakeDumpling>("饺子(Clone)");
         Assert.InRange(pinch.curCharge, 0.45f, 0.55f);
         Assert.InRange(Camera.main.orthographicSize, 4.7f, 4.8f);
         Assert.InRange(Play.Get<SpriteRenderer>("能量条").sprite.rect.width, 90, 110);
