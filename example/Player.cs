@@ -137,8 +137,9 @@ namespace Example
             GameObject go = GameObject.Find(name) ?? Engine.Objects().Find(o => o.name == name);
             if (go == null) { Engine.Print("[show] nothing named " + name); return; }
             Text text = go.GetComponent<Text>();
+            SpriteRenderer look = go.GetComponent<SpriteRenderer>();
             Engine.Print("[show] " + name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at " + (Vector2)go.transform.position
-                + (text != null ? " text " + text.text : ""));
+                + (text != null ? " text " + text.text : "") + (look != null ? " colour " + look.color : ""));
         }
     }
 }
