@@ -2,7 +2,8 @@
 // Plating_LoadData loads the dish's containers (SushiContainers, kept into 餐馆内部 where the guest
 // eats from them): three containers holding the dish's food, or, for the shrimp dishes, filled by
 // Plating_LoadSkyFood with the saved sky foods (two for 白灼虾, whose two shrimps fill them). Drag each ornament onto its spot (its guide line
-// shows while held); the dish's count of ornaments set up finishes the scene.
+// shows while held); the first set up lights the gray icon (TakeFood_DestFoodIcon), and the dish's
+// count of ornaments set up finishes the scene.
 using System;
 using UnityEngine;
 using static Example.Kit;
@@ -19,6 +20,9 @@ namespace Example
             plate.Add<Plating_Dish>(p => { p.sr = plate.Look(400, 300); p.plateType = Array.ConvertAll(Served, d => new PlateTpye { dishName = d[0], plate = Art(400, 300) }); });
             Obj("装载").Add<Plating_LoadData>(l => l.platingData = Array.ConvertAll(Served, d => new PlatingDishData { dishName = d[0], prefObj = Containers(d[0]) }));
             Obj("摆盘").Add<Plating_Manager>(m => m.platingData = Array.ConvertAll(Served, d => new PlatingCountData { dishName = d[0], count = 3 }));
+            GameObject icon = Obj("菜品图标", 1, 4);
+            icon.Look();
+            icon.Add<TakeFood_DestFoodIcon>(i => i.notifyType = "SETUP_ORNAMENT");
             Ornament("装饰", 1, 5, 3, 0, 0);
             Ornament("装饰 (1)", 2, 5, 1, 2, 0);
             Ornament("菜品", 3, 5, -1, 1, -1);

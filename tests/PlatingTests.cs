@@ -17,7 +17,9 @@ public class PlatingTests
         Play.Do("up\nwait 0.5");
         Assert.False(Play.Find("装饰引导线").activeSelf);
         Assert.Equal(new Vector3(5, 3, 0), Play.Find("装饰").transform.position);
+        Assert.Equal(Color.gray, Play.Get<SpriteRenderer>("菜品图标").color);
         Play.Do("down 装饰\nmove 装饰位\nup\nwait 1");
+        Assert.Equal(Color.white, Play.Get<SpriteRenderer>("菜品图标").color);
         Assert.Null(Play.Find("装饰位"));
         Assert.Null(Play.Find("Tips").transform.Find("装饰"));
         Assert.Equal(new[] { "豆腐", "豆腐", "豆腐" }, Foods());
