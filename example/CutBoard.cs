@@ -25,13 +25,14 @@ namespace Example
             return Prefab(go);
         }
 
-        /// One cut sawed up and down within a unit of the knife's place.
+        /// A cut sawed up and down within a unit of the knife's place, then an arc: the knife held
+        /// left of its place and moved up and down (the clip follows its angle, the go-back hint shows).
         static GameObject Onion()
         {
             GameObject go = Food("洋葱"), knife = Knife(go);
             CutPhaseData saw = Phase(CutType.fromTo, CutDirection.upDown, 0, 1, 0, 3, "切1", knife);
             saw.cutRange = 1;
-            Cuts(go, saw);
+            Cuts(go, saw, Phase(CutType.fromTo, CutDirection.unlimited, 1, 0, 45, 4, "切2", knife));
             return Prefab(go);
         }
 

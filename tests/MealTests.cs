@@ -135,6 +135,12 @@ move 0 0.2
 move 0 1.8
 move 0 0.5
 up
+wait 1.2
+down 刀
+move 0 1
+move 0 -1
+move 0 1
+up
 wait 7.5
 press 开关
 wait 1.2

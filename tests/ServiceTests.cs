@@ -19,8 +19,6 @@ public class ServiceTests
         tips.Show(Vector2.zero, MoveType.rotateLeft);
         Assert.Equal(("提示旋转", 180f), (tip.playing, tips.transform.eulerAngles.y));
         Assert.Same(tips.spRotateArrow, tip.GetComponent<SpriteRenderer>().sprite);
-        tips.ShowGoBack(Vector2.zero, 45);
-        Assert.Equal(("提示来回拖动", 315f), (tip.playing, tip.transform.localEulerAngles.z));
         tips.ShowFinger1(Vector2.one, Vector2.one, 30);
         Assert.True(tips.objFinger.activeSelf);
         Assert.Equal((30f, 0f), (tips.objFinger.transform.eulerAngles.z, tips.transform.eulerAngles.z));
