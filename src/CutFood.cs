@@ -364,13 +364,13 @@ public class CutFood : MonoBehaviour
             if (hit.collider.gameObject != objTouch)
             {
                 lastCutPos = Vector2.zero;
-                cutState = CutState.wait;
+                cutState = cutState == CutState.cutOver ? CutState.cutOverWait : CutState.wait;
             }
         }
         else
         {
             lastCutPos = Vector2.zero;
-            cutState = CutState.wait;
+            cutState = cutState == CutState.cutOver ? CutState.cutOverWait : CutState.wait;
         }
     }
 

@@ -29,7 +29,9 @@ public class CutBoardTests
         Play.NotSaw("切完");
         Assert.True(Play.Find("提示").activeSelf);
 
-        Play.Do("down 刀\nmove -1 -1.5\nup\nwait 1.2\ndown 刀\nmove -1.5 0 0.5\nup\nwait 2\ndown 刀\nmove 0 -4\nmove 0 6\nmove 0 1.8\nup");
+        // Dragged off the knife while the cut plays out, then taken again: the cut stays done.
+        Play.Do("down 刀\nmove -1 -1.5\nmove -1 3\nup\ndown 刀\nup\nwait 1.2\ndown 刀\nmove -1.5 0 0.5\nup\nwait 2\ndown 刀\nmove 0 -4\nmove 0 6\nmove 0 1.8\nup");
         Assert.Equal(2, Play.Log.Split("切完").Length - 1);
+        Assert.Equal(2, Play.Log.Split("青椒肉: 切1\n").Length - 1);
     }
 }
