@@ -3,6 +3,7 @@
 // ADD_SOY_COMPLETED, ADD_EGG_COMPLETED and MIX_EGG_COMPLETED.
 using DragonBones;
 using UnityEngine;
+using Animation = UnityEngine.Animation;
 using static Example.Kit;
 
 namespace Example

@@ -3,6 +3,7 @@
 // and end with ADD_SOY; the noodles and the pan's food darken with the progress.
 using DragonBones;
 using UnityEngine;
+using Animation = UnityEngine.Animation;
 using static Example.Kit;
 using static Example.Stove;
 

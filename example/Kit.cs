@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using DragonBones;
 using UnityEngine;
+using Animation = UnityEngine.Animation;
 using UnityEngine.Events;
 using UnityEngine.UI;
 

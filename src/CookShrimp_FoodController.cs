@@ -51,7 +51,7 @@ public class CookShrimp_FoodController : Common_Item {
         {
             originPos = transform.position;
             state = State.wait;
-            GetComponent<Animation>().Play();
+            GetComponent<UnityEngine.Animation>().Play();
             CookDumpling_WorkProgress.Instance.SetupDumpling();
             AudioManager.Instance.PlayEffect("摆1", false);
         }

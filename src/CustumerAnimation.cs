@@ -63,7 +63,7 @@ public class CustumerAnimation : MonoBehaviour {
         }
         else
         {
-            if (gameObject.GetComponent<Transform>().localScale.x > 0)
+            if (gameObject.GetComponent<UnityEngine.Transform>().localScale.x > 0)
             {
                 transform.Translate(Vector2.left * speed * Time.deltaTime);
             }

@@ -5,7 +5,7 @@ public class FryNoodle_FryFood : MonoBehaviour
 {
     public MeshRenderer mr;
     public UnityArmatureComponent bone;
-    public Animation animationRoll;
+    public UnityEngine.Animation animationRoll;
     public bool control = true;
 
     private void Start()

@@ -40,7 +40,7 @@ public class FryNoodle_Pan : MonoBehaviour
 
     private void RollPan(NotifyEvent evt)
     {
-        AnimationState state = bone.animation.Play("Turn", 1);
+        DragonBones.AnimationState state = bone.animation.Play("Turn", 1);
         Singleton<WaitToDoSomething>.Instance.DoThis(state.totalTime, () =>
         {
             bone.animation.Play("Cook_Noodle", 0);

@@ -16,7 +16,7 @@ public class Game : MonoBehaviour {
     public LayerMask mask;
     public GameObject replayPopup;
     public GameObject pillPrefab;
-    public Transform pillBornPos;//新建药丸位置
+    public UnityEngine.Transform pillBornPos;//新建药丸位置
     public SmallGameState gameState = SmallGameState.disable;
     public int basicChances = 3;//基础次数
     public int shootOutNum = 1;//已发射次数
@@ -29,7 +29,7 @@ public class Game : MonoBehaviour {
 
     public UnityArmatureComponent needleAnim;
     private bool canTouch = false; 
-    private AnimationState needleAnimState;
+    private DragonBones.AnimationState needleAnimState;
     private float movingAnimPercentage;
     private float shootingAnimPercentage;
 
@@ -55,9 +55,9 @@ public class Game : MonoBehaviour {
     public GameObject effect1;
     public GameObject effect2;
 
-    [SerializeField] private Transform _parent;
+    [SerializeField] private UnityEngine.Transform _parent;
     [SerializeField] private GameObject _goSign;
-    [SerializeField] private Transform _container;
+    [SerializeField] private UnityEngine.Transform _container;
 
     private static Game _instance;
     private int curPlayTimes;
@@ -237,7 +237,7 @@ public class Game : MonoBehaviour {
             gameState = SmallGameState.shoot;
             mass = 0;
             var go = Instantiate(_goSign, _parent);
-            _goSign.transform.position = new Vector3(10f, 0f, 0f);
+            go.transform.position = new Vector3(10f, 0f, 0f);
             var sizeTrans = _parent.GetComponent<RectTransform>().sizeDelta;
             go.GetComponentInChildren<Text>().text = Mathf.RoundToInt(sizeTrans.y/ 473 * 100) + "%";
             go.transform.SetParent(_container);

@@ -63,7 +63,7 @@ public class SkyFood_FoodController : Common_Item
             DataManager.Instance.AddSkyFood(skyFoodName);
             rb.constraints = RigidbodyConstraints2D.FreezeAll;
             rb.velocity = Vector2.zero;
-            GetComponent<Animation>().Play();
+            GetComponent<UnityEngine.Animation>().Play();
             Singleton<WaitToDoSomething>.Instance.DoThis(0.5f, () => {
                 ChineseFoodNotificationCenter.GetInstance().PostNotification(new NotifyEvent("LIGHT_ICON", gameObject));
                 DestroyObject(gameObject);

@@ -4,8 +4,8 @@ using DragonBones;
 public class StartSuShi : MonoBehaviour {
 
     public GameObject[] animationOfCustumers;
-    public Transform leftBornPos;
-    public Transform rightBornPos;
+    public UnityEngine.Transform leftBornPos;
+    public UnityEngine.Transform rightBornPos;
     public GameObject[] objs;
     public bool hasCustumer;
     int lastIndex;
@@ -75,7 +75,7 @@ public class StartSuShi : MonoBehaviour {
         {
             go.transform.localScale = new Vector3(-1, 1, 1);
         }
-        if (go.GetComponent<Transform>().localScale.x > 0)
+        if (go.GetComponent<UnityEngine.Transform>().localScale.x > 0)
         {
             go.transform.SetParent(rightBornPos, false);
             go.transform.position = rightBornPos.position;

@@ -32,6 +32,9 @@ namespace DragonBones
         public void Stop() => playing = false;
     }
 
+    /// DragonBones' bone transform, only declared: its name is UnityEngine's too.
+    public class Transform { }
+
     public class Slot
     {
         public int displayIndex;
@@ -49,8 +52,8 @@ namespace DragonBones
         }
     }
 
-    /// What UnityArmatureComponent.animation returns.
-    public class ArmatureAnimation
+    /// What UnityArmatureComponent.animation returns; DragonBones, like UnityEngine, names it Animation.
+    public class Animation
     {
         readonly UnityArmatureComponent owner;
         AnimationState state;
@@ -59,7 +62,7 @@ namespace DragonBones
 
         public float timeScale = 1;
 
-        internal ArmatureAnimation(UnityArmatureComponent owner) { this.owner = owner; }
+        internal Animation(UnityArmatureComponent owner) { this.owner = owner; }
 
         public bool isPlaying => state != null && state.playing;
 
@@ -116,12 +119,12 @@ namespace DragonBones
         public int sortingOrder;
         List<string> clipNames = new List<string>();
         List<float> clipLengths = new List<float>();
-        [NonSerialized] ArmatureAnimation _animation;
+        [NonSerialized] Animation _animation;
         [NonSerialized] Armature _armature;
         [NonSerialized] readonly Dictionary<string, List<ListenerDelegate<EventObject>>> listeners =
             new Dictionary<string, List<ListenerDelegate<EventObject>>>();
 
-        public ArmatureAnimation animation => _animation ?? (_animation = new ArmatureAnimation(this));
+        public Animation animation => _animation ?? (_animation = new Animation(this));
         public Armature armature => _armature ?? (_armature = new Armature());
 
         /// Sets how long one play of a clip lasts; clips are 1 s long otherwise.

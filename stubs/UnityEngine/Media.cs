@@ -95,6 +95,9 @@ namespace UnityEngine
     }
 
     /// Legacy clips: each one plays for length seconds of game time.
+    /// A legacy clip's state, only declared: its name is DragonBones' too.
+    public class AnimationState { }
+
     public class Animation : Behaviour
     {
         public string clip = "default";
