@@ -45,6 +45,7 @@ public class CookDumpling_WorkProgress : Singleton<CookDumpling_WorkProgress> {
 
     private float curProgress;
     private int index;
+    private Sprite madeSprite;
 
     private bool _isOpenFire;
     // Use this for initialization
@@ -249,6 +250,8 @@ public class CookDumpling_WorkProgress : Singleton<CookDumpling_WorkProgress> {
         width = width <= 0 ? 1 : width;
         width = width >= texture.width ? texture.width : width; 
         Sprite sprite = Sprite.Create(texture, new Rect(0, 0, width, height), Vector2.one * 0.5f);
+        if (madeSprite != null) Destroy(madeSprite);
+        madeSprite = sprite;
         img.sprite = sprite;
         img.SetNativeSize();
     }

@@ -6,6 +6,7 @@ public class CookSoyBean_Thermometer : MonoBehaviour
     public float maxProgress;
     public float destProgress;
     private float curProgress;
+    private Sprite madeSprite;
     bool reduce;
 
     void Awake()
@@ -51,6 +52,8 @@ public class CookSoyBean_Thermometer : MonoBehaviour
         height = height <= 0 ? 1 : height;
         height = height > texture.height ? texture.height : height;
         var sprite = Sprite.Create(texture, new Rect(0, 0, width, height), new Vector2(0.5f,0));
+        if (madeSprite != null) Destroy(madeSprite);
+        madeSprite = sprite;
         sr.sprite = sprite;
     }
 }

@@ -8,6 +8,7 @@ public class MakeBean_Progress : Singleton<MakeBean_Progress>
     private float destTime;
     private bool finished = false;
     private bool explode;
+    private Sprite madeSprite;
 
     private void Start()
     {
@@ -58,6 +59,8 @@ public class MakeBean_Progress : Singleton<MakeBean_Progress>
         width = width <= 0 ? 1: width;
         width = width > tex.width ? tex.width : width;
         Sprite sprite = Sprite.Create(tex, new Rect(0, 0, width, height), new Vector2(0, 0.5f));
+        if (madeSprite != null) Destroy(madeSprite);
+        madeSprite = sprite;
         sr.sprite = sprite;
     }
 

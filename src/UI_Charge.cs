@@ -7,6 +7,7 @@ using UnityEngine;
 public class UI_Charge : Singleton<UI_Charge> {
 
 	public SpriteRenderer sr;
+	private Sprite madeSprite;
 
 	// Use this for initialization
 	void Start () {
@@ -29,6 +30,8 @@ public class UI_Charge : Singleton<UI_Charge> {
 		width = width > t.width ? t.width : width;
 		// The pivot sits at the middle of the left edge, so the bar grows to the right.
 		Sprite sha = Sprite.Create(t,new Rect(0,0,width,height),new Vector2(0,0.5f));
+		if (madeSprite != null) Destroy(madeSprite);
+		madeSprite = sha;
 		sr.sprite = sha;
 	}
 }
