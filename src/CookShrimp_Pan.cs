@@ -28,6 +28,6 @@ public class CookShrimp_Pan : Singleton<CookShrimp_Pan>
 
     private void Idle(NotifyEvent evt)
     {
-        bone.animation.Play("Idle", 0);
+        bone.animation.Play(idleName, 0);
     }
 }

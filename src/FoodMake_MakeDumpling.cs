@@ -66,7 +66,7 @@ public class FoodMake_MakeDumpling : Common_Item
             state = State.wait;
             Singleton<AudioManager>.Instance.PlayEffect("摆1");
         }
-        if (Input.GetMouseButtonUp(0))
+        else if (Input.GetMouseButtonUp(0))
         {
             Singleton<CameraScale>.Instance.RecoverScale();
             state = State.idle;

@@ -145,7 +145,7 @@ public class FoodMake_Touch : Common_Item {
             Debug.Log("随机播放搓肉的声音");
             Singleton<AudioManager>.Instance.PlayEffect(audioName+rand);
         }
-        if (Input.GetMouseButtonUp(0))
+        else if (Input.GetMouseButtonUp(0))
         {
             lastPos = mosPos;
             state = State.idle;
