@@ -116,7 +116,7 @@ public class FryNoodle_Touch : Common_Item
         }
 
         startPos = endPos;
-        if (Input.GetMouseButtonUp(0))
+        if (Input.GetMouseButtonUp(0) && state == State.touch)
         {
             state = State.idle;
         }

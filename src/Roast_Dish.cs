@@ -41,7 +41,7 @@ public class Roast_Dish : Common_Item
             }
         }
         startPos = pos;
-        if (Input.GetMouseButtonUp(0))
+        if (Input.GetMouseButtonUp(0) && state == State.touch)
         {
             state = State.idle;
         }
