@@ -84,12 +84,12 @@ public class CutFood : MonoBehaviour
                 switch (curPhaseData.cutType)
                 {
                     case CutType.fromTo:
-                        if (hit.collider.gameObject == objWith.gameObject)
+                        if (hit.collider.gameObject == objWith)
                         {
-                            Debug.Log("点中" + objWith.gameObject.name);
+                            Debug.Log("点中" + objWith.name);
                             objTouch = objWith;
                             disToObjTouch =
-                                Camera.main.ScreenToWorldPoint(Input.mousePosition) - (Vector3) objTouch.transform.position;
+                                Camera.main.ScreenToWorldPoint(Input.mousePosition) - objTouch.transform.position;
                             cutState = cutState == CutState.cutOverWait ? CutState.cutOver : CutState.cutting;
                         }
                         break;
@@ -99,7 +99,7 @@ public class CutFood : MonoBehaviour
                             Debug.Log("点中" + food.gameObject.name);
                             objTouch = food.gameObject;
                             disToObjTouch =
-                                Camera.main.ScreenToWorldPoint(Input.mousePosition) - (Vector3) objTouch.transform.position;
+                                Camera.main.ScreenToWorldPoint(Input.mousePosition) - objTouch.transform.position;
                             cutState = cutState == CutState.cutOverWait ? CutState.cutOver : CutState.cutting;
                         }
                         break;
@@ -120,15 +120,15 @@ public class CutFood : MonoBehaviour
         switch (curPhaseData.cutDirection)
         {
             case CutDirection.leftRight:
-                Vector2 p1 = objTouch.transform.position;
-                p1.x = mousePos.x - disToObjTouch.x;
-                objWith.transform.position = p1;
+                Vector2 posLeftRight = objTouch.transform.position;
+                posLeftRight.x = mousePos.x - disToObjTouch.x;
+                objWith.transform.position = posLeftRight;
 
-                var toKnifeDis1 = curPhaseData.knifePos + (Vector2) transform.position;
-                if (Mathf.Abs((p1 - toKnifeDis1).x) >= curPhaseData.cutRange)
+                var knifePosLeftRight = curPhaseData.knifePos + (Vector2) transform.position;
+                if (Mathf.Abs((posLeftRight - knifePosLeftRight).x) >= curPhaseData.cutRange)
                 {
                     disToObjTouch = Camera.main.ScreenToWorldPoint(Input.mousePosition) -
-                                    (Vector3) objTouch.transform.position;
+                                    objTouch.transform.position;
                 }
                 else
                 {
@@ -136,15 +136,15 @@ public class CutFood : MonoBehaviour
                 }
                 break;
             case CutDirection.upDown:
-                Vector2 p2 = objWith.transform.position;
-                p2.y = mousePos.y - disToObjTouch.y;
-                objWith.transform.position = p2;
+                Vector2 posUpDown = objWith.transform.position;
+                posUpDown.y = mousePos.y - disToObjTouch.y;
+                objWith.transform.position = posUpDown;
 
-                var toKnifeDis2 = curPhaseData.knifePos + (Vector2) transform.position;
-                if (Mathf.Abs((p2 - toKnifeDis2).y) >= curPhaseData.cutRange)
+                var knifePosUpDown = curPhaseData.knifePos + (Vector2) transform.position;
+                if (Mathf.Abs((posUpDown - knifePosUpDown).y) >= curPhaseData.cutRange)
                 {
                     disToObjTouch = Camera.main.ScreenToWorldPoint(Input.mousePosition) -
-                                    (Vector3) objTouch.transform.position;
+                                    objTouch.transform.position;
                 }
                 else
                 {
@@ -212,22 +212,22 @@ public class CutFood : MonoBehaviour
         if (curPhaseData.cutDirection != CutDirection.unlimited)
         {
             var curAnima = food.animation.Play(curPhaseData.cutAnimationName, 1);
-            float frame = cutLength/curPhaseData.cutLength*curAnima.totalTime;
-            food.animation.GotoAndStopByTime(curPhaseData.cutAnimationName, frame);
+            float time = cutLength/curPhaseData.cutLength*curAnima.totalTime;
+            food.animation.GotoAndStopByTime(curPhaseData.cutAnimationName, time);
         }
         else
         {
             var toKnifeDis = mousePos - (curPhaseData.knifePos + (Vector2)transform.position);
             if (toKnifeDis.x < 0)
             {
-                float angle = ((Mathf.Atan(toKnifeDis.y / toKnifeDis.x) * 180) / 3.1415927f);
+                float angle = Mathf.Atan(toKnifeDis.y / toKnifeDis.x) * 180 / Mathf.PI;
                 angle = angle < -45 ? -45 : angle;
                 angle = angle > 45 ? 45 : angle;
                 angle -= 45;
                 float per = Mathf.Abs(angle / 90);
                 var curAnima = food.animation.Play(curPhaseData.cutAnimationName, 1);
-                float frame = per*curAnima.totalTime;
-                food.animation.GotoAndStopByTime(curPhaseData.cutAnimationName, frame);
+                float time = per*curAnima.totalTime;
+                food.animation.GotoAndStopByTime(curPhaseData.cutAnimationName, time);
                 cutLength += Mathf.Abs(offset.y);
             }
             else
@@ -255,7 +255,7 @@ public class CutFood : MonoBehaviour
                     break;
             }
             cutLength = 0;
-            food.AddEventListener("complete", FinishedAnimation);
+            food.AddEventListener(EventObject.COMPLETE, FinishedAnimation);
             food.animation.Play(curPhaseData.cutOverAnimationName, 1);
             cutState = CutState.cutOver;
         }
@@ -273,34 +273,34 @@ public class CutFood : MonoBehaviour
         switch (curPhaseData.cutDirection)
         {
             case CutDirection.leftRight:
-                Vector2 p1 = objTouch.transform.position;
-                p1.x = mousePos.x - disToObjTouch.x;
-                objWith.transform.position = p1;
+                Vector2 posLeftRight = objTouch.transform.position;
+                posLeftRight.x = mousePos.x - disToObjTouch.x;
+                objWith.transform.position = posLeftRight;
 
-                Vector2 toKnifeDisa = curPhaseData.knifePos + (Vector2)transform.position;
-                if (Mathf.Abs((p1 - toKnifeDisa).x) >= curPhaseData.cutRange)
+                Vector2 knifePosLeftRight = curPhaseData.knifePos + (Vector2)transform.position;
+                if (Mathf.Abs((posLeftRight - knifePosLeftRight).x) >= curPhaseData.cutRange)
                 {
                     disToObjTouch = Camera.main.ScreenToWorldPoint(Input.mousePosition) -
-                                    (Vector3)objTouch.transform.position;
+                                    objTouch.transform.position;
                 }
                 break;
             case CutDirection.upDown:
-                Vector2 p2 = objWith.transform.position;
-                p2.y = mousePos.y - disToObjTouch.y;
-                objWith.transform.position = p2;
-                Vector2 toKnifeDisb = curPhaseData.knifePos + (Vector2)transform.position;
-                if (Mathf.Abs((p2 - toKnifeDisb).y) >= curPhaseData.cutRange)
+                Vector2 posUpDown = objWith.transform.position;
+                posUpDown.y = mousePos.y - disToObjTouch.y;
+                objWith.transform.position = posUpDown;
+                Vector2 knifePosUpDown = curPhaseData.knifePos + (Vector2)transform.position;
+                if (Mathf.Abs((posUpDown - knifePosUpDown).y) >= curPhaseData.cutRange)
                 {
                     disToObjTouch = Camera.main.ScreenToWorldPoint(Input.mousePosition) -
-                                    (Vector3)objTouch.transform.position;
+                                    objTouch.transform.position;
                 }
                 break;
             case CutDirection.up:
-                Vector2 posUP = objTouch.transform.position;
+                Vector2 posUp = objTouch.transform.position;
                 if (offset.y > 0)
                 {
-                    posUP.y = mousePos.y - disToObjTouch.y;
-                    objWith.transform.position = posUP;
+                    posUp.y = mousePos.y - disToObjTouch.y;
+                    objWith.transform.position = posUp;
                 }
                 else
                 {
@@ -308,11 +308,11 @@ public class CutFood : MonoBehaviour
                 }
                 break;
             case CutDirection.down:
-                Vector2 posDO = objTouch.transform.position;
+                Vector2 posDown = objTouch.transform.position;
                 if (offset.y < 0)
                 {
-                    posDO.y = mousePos.y - disToObjTouch.y;
-                    objWith.transform.position = posDO;
+                    posDown.y = mousePos.y - disToObjTouch.y;
+                    objWith.transform.position = posDown;
                 }
                 else
                 {
@@ -320,11 +320,11 @@ public class CutFood : MonoBehaviour
                 }
                 break;
             case CutDirection.left:
-                Vector2 posLE = objTouch.transform.position;
+                Vector2 posLeft = objTouch.transform.position;
                 if (offset.x < 0)
                 {
-                    posLE.x = mousePos.x - disToObjTouch.x;
-                    objWith.transform.position = posLE;
+                    posLeft.x = mousePos.x - disToObjTouch.x;
+                    objWith.transform.position = posLeft;
                 }
                 else
                 {
@@ -332,11 +332,11 @@ public class CutFood : MonoBehaviour
                 }
                 break;
             case CutDirection.right:
-                Vector2 posRI = objTouch.transform.position;
+                Vector2 posRight = objTouch.transform.position;
                 if (offset.x > 0)
                 {
-                    posRI.x = mousePos.x - disToObjTouch.x;
-                    objWith.transform.position = posRI;
+                    posRight.x = mousePos.x - disToObjTouch.x;
+                    objWith.transform.position = posRight;
                 }
                 else
                 {
@@ -356,7 +356,7 @@ public class CutFood : MonoBehaviour
     public void IsOutControlArea()
     {
         disToObjTouch = Camera.main.ScreenToWorldPoint(Input.mousePosition) -
-                        (Vector3)objTouch.transform.position;
+                        objTouch.transform.position;
         Ray r = Camera.main.ScreenPointToRay(Input.mousePosition);
         RaycastHit2D hit = Physics2D.Raycast(r.origin, r.direction);
         if (hit)
@@ -428,7 +428,7 @@ public class CutFood : MonoBehaviour
         {
             case EventObject.COMPLETE:
                 Debug.Log("完成");
-                food.RemoveEventListener("complete", FinishedAnimation);
+                food.RemoveEventListener(EventObject.COMPLETE, FinishedAnimation);
                 curPhase++;
                 if (curPhase >= cutPhaseData.Length)
                 {

@@ -40,7 +40,7 @@ public class CutNoodle : MonoBehaviour
 	private Vector2 originDis = Vector2.zero;
 	void Start ()
 	{
-		mechine.AddEventListener ("complete", new DragonBones.ListenerDelegate<DragonBones.EventObject> (FinishedAnimation));
+		mechine.AddEventListener (DragonBones.EventObject.COMPLETE, FinishedAnimation);
 		StartCoroutine (OpenMechine (0.5f));
 		Singleton<SushiMakeTimer>.Instance.StartTimer();
 		Singleton<SceneLoader>.Instance.ShowScene();
@@ -127,7 +127,7 @@ public class CutNoodle : MonoBehaviour
 	private void FinishedAnimation (string type, DragonBones.EventObject eventObj)
 	{
 		switch (type) {
-		case "complete":
+		case DragonBones.EventObject.COMPLETE:
 			if (eventObj.animationState.name == "cut") {
 				DestroyObject (objNoodle);
 				objNoodle = Instantiate (prefCutNoodle);

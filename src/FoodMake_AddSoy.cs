@@ -22,7 +22,7 @@ public class FoodMake_AddSoy : Singleton<FoodMake_AddSoy> {
 	public void AddSoy (NotifyEvent evt) {
         var data = phaseData[index];
         bone.animation.Play(data.animationName, 1);
-        bone.AddEventListener("complete", FinishedAnimation);
+        bone.AddEventListener(EventObject.COMPLETE, FinishedAnimation);
     }
     void NextSoy()
     {
@@ -51,7 +51,7 @@ public class FoodMake_AddSoy : Singleton<FoodMake_AddSoy> {
         switch (type)
         {
             case EventObject.COMPLETE:
-                bone.RemoveEventListener("complete", FinishedAnimation);
+                bone.RemoveEventListener(EventObject.COMPLETE, FinishedAnimation);
                 NextSoy();
                 break;
             

@@ -61,7 +61,7 @@ public class FoodMake_MakeDumpling : Common_Item
             curCharge = 0;
             boneFood.animation.Play(phaseData[makeTimes].animationName, 1);
             makeTimes++;
-            boneFood.AddEventListener("complete", MakeOnceDumpling);
+            boneFood.AddEventListener(EventObject.COMPLETE, MakeOnceDumpling);
             Singleton<CameraScale>.Instance.RecoverScale();
             state = State.wait;
             Singleton<AudioManager>.Instance.PlayEffect("摆1");
@@ -79,7 +79,7 @@ public class FoodMake_MakeDumpling : Common_Item
         switch (type)
         {
             case EventObject.COMPLETE:
-                boneFood.RemoveEventListener("complete", MakeOnceDumpling);
+                boneFood.RemoveEventListener(EventObject.COMPLETE, MakeOnceDumpling);
                 if (makeTimes >= phaseData.Length)
                 {
                     Debug.Log("饺子制作完毕");

@@ -140,7 +140,7 @@ public class FoodMake_Touch : Common_Item {
             objTouch.SetActive(false);         
             state = State.wait;
             bone.animation.Play(data.finishedAnimationName, 1);
-            bone.AddEventListener("complete", FinishedAnimation);
+            bone.AddEventListener(EventObject.COMPLETE, FinishedAnimation);
             int rand = UnityEngine.Random.Range(1, 5);
             Debug.Log("随机播放搓肉的声音");
             Singleton<AudioManager>.Instance.PlayEffect(audioName+rand);
@@ -156,7 +156,7 @@ public class FoodMake_Touch : Common_Item {
         switch (type)
         {
             case EventObject.COMPLETE:
-                bone.RemoveEventListener("complete", FinishedAnimation);
+                bone.RemoveEventListener(EventObject.COMPLETE, FinishedAnimation);
                 index++;
                 if (index >= phaseData.Length)
                 {

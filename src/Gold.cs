@@ -39,9 +39,9 @@ public class Gold : MonoBehaviour
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction, 1f, mask);
 
-            if (hit && hit.collider.gameObject == objTouch.gameObject)
+            if (hit && hit.collider.gameObject == objTouch)
             {
-                Debug.Log("点中" + objTouch.gameObject.name);
+                Debug.Log("点中" + objTouch.name);
                 animator.SetInteger("state", 0);
 
                 Singleton<AudioManager>.Instance.PlayEffect("通用动作2", false);

@@ -25,13 +25,13 @@ public class HandlerCollider : MonoBehaviour
 	void Update () {
 		if (brushOver)
 		{
-			var t = sr.material.color;
+			var color = sr.material.color;
 			// Alpha rises by one per second, so starting from 0 it reaches 1 after about one
 			// second.
-			t.a += Time.deltaTime;
-			sr.material.color = t;
+			color.a += Time.deltaTime;
+			sr.material.color = color;
 
-			if (t.a >= 1)
+			if (color.a >= 1)
 			{
 				brushOver = false;
 				sr.gameObject.SetActive(false);

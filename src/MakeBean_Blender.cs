@@ -16,7 +16,7 @@ public class MakeBean_Blender : Common_Item
         Idle();
 
         ChineseFoodNotificationCenter.GetInstance().RegisterObserver("GAME_FINISHED", Disable);
-        Singleton<Tips_Touch>.Instance.ShowClick((Vector2)(objTouch.transform.position + Vector3.up));
+        Singleton<Tips_Touch>.Instance.ShowClick(objTouch.transform.position + Vector3.up);
     }
 
     private void OnDestroy()

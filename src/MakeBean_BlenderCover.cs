@@ -8,7 +8,7 @@ public class MakeBean_BlenderCover : Common_Item
         state = State.idle;
 
         
-            Singleton<Tips_Touch>.Instance.ShowClick((Vector2)(objTouch.transform.position + Vector3.up));
+            Singleton<Tips_Touch>.Instance.ShowClick(objTouch.transform.position + Vector3.up);
         
     }
 

@@ -54,7 +54,7 @@ public class MakeBean_Progress : Singleton<MakeBean_Progress>
     private void SetValue(float curVal, float maxVal)
     {
         Texture2D tex = sr.sprite.texture;
-        float width = tex.width * ((curVal / maxVal));
+        float width = tex.width * (curVal / maxVal);
         float height = tex.height;
         width = width <= 0 ? 1: width;
         width = width > tex.width ? tex.width : width;

@@ -27,7 +27,7 @@ public class MakePineapple_Controller : Common_Item
         objDest.SetActive(true);
         originPos = transform.position;
         state = State.idle;
-        Singleton<Tips_Touch>.Instance.ShowClick((Vector2)(objTouch.transform.position + Vector3.up));
+        Singleton<Tips_Touch>.Instance.ShowClick(objTouch.transform.position + Vector3.up);
     }
 
     private void Finished(NotifyEvent evt)
@@ -49,7 +49,7 @@ public class MakePineapple_Controller : Common_Item
             DestroyObject(go);
             objDest.SetActive(true);
             state = State.idle;
-            Singleton<Tips_Touch>.Instance.ShowClick((Vector2)(objTouch.transform.position + Vector3.up));
+            Singleton<Tips_Touch>.Instance.ShowClick(objTouch.transform.position + Vector3.up);
         });
     }
 

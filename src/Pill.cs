@@ -29,8 +29,8 @@ public class Pill : MonoBehaviour {
     private float _curY;
 
 	void Update () {
-        _preY = transform.position.y;
-        if (_preY > _curY)
+        _curY = transform.position.y;
+        if (_curY > _preY)
         {
             gameObject.GetComponent<Rigidbody2D>().gravityScale = 1;
             Time.timeScale = 0.97f;
@@ -40,10 +40,10 @@ public class Pill : MonoBehaviour {
             gameObject.GetComponent<Rigidbody2D>().gravityScale = 3.5f;
             Time.timeScale = 1f;
         }
-        _curY = _preY;
+        _preY = _curY;
         Debug.Log(gameObject.GetComponent<Rigidbody2D>().mass);
         // 球飞出相机边界销毁
-        if ((transform.position.x >= 10 || transform.position.y <= -6))
+        if (transform.position.x >= 10 || transform.position.y <= -6)
         {
             Destroy(gameObject);
         }
@@ -71,11 +71,11 @@ public class Pill : MonoBehaviour {
         {
             Game.Instance().camera.GetComponent<Animator>().SetBool("move", true);
             Game.Instance().gameState = SmallGameState.wait;
-            int temp = PlayerPrefs.GetInt("basicChances");
-            temp--;
-            PlayerPrefs.SetInt("basicChances", temp);
-            Debug.Log("temp===" + temp);
-            Game.Instance().chanceText.text = temp.ToString();
+            int chances = PlayerPrefs.GetInt("basicChances");
+            chances--;
+            PlayerPrefs.SetInt("basicChances", chances);
+            Debug.Log("temp===" + chances);
+            Game.Instance().chanceText.text = chances.ToString();
             Destroy(gameObject);
             
         }
@@ -89,13 +89,13 @@ public class Pill : MonoBehaviour {
             // 关卡三去除左右摆动障碍物的componnent
             if (PlayerPrefs.GetInt("Level") == 3)
             {
-                Destroy(GameObject.Find("关卡3(Clone)").gameObject.GetComponent<LeftRightMove>());
+                Destroy(GameObject.Find("关卡3(Clone)").GetComponent<LeftRightMove>());
             }
 
             if(PlayerPrefs.GetInt("Level") == 8 || PlayerPrefs.GetInt("Level") == 10)
             {
-                Destroy(GameObject.Find("阻挡").gameObject.GetComponent<Animator>());
-                Destroy(GameObject.Find("阻挡 (1)").gameObject.GetComponent<Animator>());
+                Destroy(GameObject.Find("阻挡").GetComponent<Animator>());
+                Destroy(GameObject.Find("阻挡 (1)").GetComponent<Animator>());
             }
 
             if (PlayerPrefs.GetInt("Level") == 13)
@@ -106,14 +106,14 @@ public class Pill : MonoBehaviour {
 
             if(PlayerPrefs.GetInt("Level") == 14 || PlayerPrefs.GetInt("Level") == 15 || PlayerPrefs.GetInt("Level") == 16)
             {
-                Destroy(GameObject.Find("障碍").gameObject.GetComponent<Animator>());
-                Destroy(GameObject.Find("障碍 (1)").gameObject.GetComponent<Animator>());
+                Destroy(GameObject.Find("障碍").GetComponent<Animator>());
+                Destroy(GameObject.Find("障碍 (1)").GetComponent<Animator>());
             }
             if (PlayerPrefs.GetInt("Level") == 17)
-                GameObject.Find("砖").gameObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
+                GameObject.Find("砖").GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
 
             if (PlayerPrefs.GetInt("Level") == 20)
-                Destroy(GameObject.Find("小框").gameObject.GetComponent<Animator>());
+                Destroy(GameObject.Find("小框").GetComponent<Animator>());
 
             Game.Instance().destinationCanMove = true;
 
@@ -139,9 +139,9 @@ public class Pill : MonoBehaviour {
         if (collision.tag  == "星星")
         {
             Destroy(collision.gameObject);
-            int temp = PlayerPrefs.GetInt("starNum");
-            temp = temp + 1;
-            PlayerPrefs.SetInt("starNum", temp);
+            int starNum = PlayerPrefs.GetInt("starNum");
+            starNum = starNum + 1;
+            PlayerPrefs.SetInt("starNum", starNum);
         }
     }
 }

@@ -46,10 +46,10 @@ public class Plating_Ornament : Common_Item
 
 	public override void UpdateWait ()
 	{
-		Vector2 originPos = transform.position;
+		Vector2 curPos = transform.position;
 		Vector2 objHitPos = objHit.transform.position;
-		transform.position = Vector2.MoveTowards (originPos, objHitPos, Time.deltaTime * 5f);
-		if ((originPos - objHitPos).magnitude <= 0.01f) {
+		transform.position = Vector2.MoveTowards (curPos, objHitPos, Time.deltaTime * 5f);
+		if ((curPos - objHitPos).magnitude <= 0.01f) {
 			Debug.Log ("摆好" + gameObject.name);
 			ChineseFoodNotificationCenter.GetInstance ().PostNotification (new NotifyEvent (setupEventType, gameObject));
 			state = State.other;

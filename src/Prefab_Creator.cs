@@ -39,7 +39,7 @@ public class Prefab_Creator : MonoBehaviour
 
     private void CreatePrefab(NotifyEvent evt)
     {
-        GameObject go = Instantiate(prefObj);
+        Instantiate(prefObj);
         ChineseFoodNotificationCenter.GetInstance().PostNotification(new NotifyEvent(postNotifyEventType, gameObject));
     }
 }

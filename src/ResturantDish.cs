@@ -7,7 +7,7 @@ public class ResturantDish : MonoBehaviour
 
     public void SelectDish()
     {
-        Dish data = Singleton<DataManager>.Instance.GetDishData(dishName);
+        Singleton<DataManager>.Instance.GetDishData(dishName);
         Singleton<AudioManager>.Instance.PlayEffect("按钮");        
         GameObject goRole = Singleton<ResturantRole>.Instance.gameObject;
         Singleton<DataManager>.Instance.SaveRoleTransform(goRole.transform.position, goRole.transform.localScale, goRole.transform.localRotation);

@@ -131,7 +131,7 @@ public class ResturantMenu : Singleton<ResturantMenu>
                 switch(menuState)
                 {
                     case MenuState.turningNext:
-                        if (eventObj.animationState.name == (nextPageName[curPage - 1]))
+                        if (eventObj.animationState.name == nextPageName[curPage - 1])
                         {
                             book.animation.Play(nextPageName[curPage - 1] + "_Finish", 1);
                         }
@@ -142,7 +142,7 @@ public class ResturantMenu : Singleton<ResturantMenu>
                         }
                         break;
                     case MenuState.turningPrevious:
-                        if (eventObj.animationState.name == (previousPageName[curPage - 1]))
+                        if (eventObj.animationState.name == previousPageName[curPage - 1])
                         {
                             book.animation.Play(previousPageName[curPage - 1] + "_Finish", 1);
                         }
