@@ -83,8 +83,8 @@ public class CatchFood_AddEgg : MonoBehaviour
 
         if (prefFood.Length > 0)
         {
-            var num = UnityEngine.Random.Range(0, prefFood.Length);
-            GameObject food = Instantiate(prefFood[num]);
+            var foodIndex = UnityEngine.Random.Range(0, prefFood.Length);
+            GameObject food = Instantiate(prefFood[foodIndex]);
             foodCount++;
             var pos = food.transform.position;
             // Each new food sits 0.001 further toward negative z than the one before, keeping

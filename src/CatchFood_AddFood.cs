@@ -6,7 +6,7 @@ public class CatchFood_AddFood : Singleton<CatchFood_AddFood>
     public GameObject[] objPoses;
 
     private int index;
-    private int finishedCount;
+    private int unfinishedCount;
 
     private void Awake()
     {
@@ -28,8 +28,8 @@ public class CatchFood_AddFood : Singleton<CatchFood_AddFood>
                 if (foodData[i].skyFoodName == skyFood)
                 {
                     GameObject food = Instantiate(foodData[i].prefObj);
-                    food.transform.position = new Vector3(7, 2 - finishedCount*2, 0);
-                    finishedCount++;
+                    food.transform.position = new Vector3(7, 2 - unfinishedCount*2, 0);
+                    unfinishedCount++;
                    
                     break;
                 }
@@ -55,8 +55,8 @@ public class CatchFood_AddFood : Singleton<CatchFood_AddFood>
 
     public void FinishedAddFood()
     {
-        finishedCount--;
-        if (finishedCount <= 0)
+        unfinishedCount--;
+        if (unfinishedCount <= 0)
         {
             Debug.Log("完成本小游戏");
             Tips_Touch.Instance.Close();

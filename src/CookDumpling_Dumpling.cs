@@ -59,7 +59,7 @@ public class CookDumpling_Dumpling : MonoBehaviour {
         img.color = new Color(1, 1, 1, CookDumpling_WorkProgress.Instance.GetProgress());
     }
 
-    public void MoveTo(GameObject obj)
+    public void MoveTo(GameObject dest)
     {
         AudioManager.Instance.PlayEffect("按钮", false);
         
@@ -68,7 +68,7 @@ public class CookDumpling_Dumpling : MonoBehaviour {
             return;
         }
 
-        objDest = obj;
+        objDest = dest;
 
         state = State.move;
 

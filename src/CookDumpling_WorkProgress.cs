@@ -123,11 +123,11 @@ public class CookDumpling_WorkProgress : Singleton<CookDumpling_WorkProgress> {
                 textFireSize.gameObject.SetActive(false);
                 state = State.wait;
                 
-                foreach (var tipsSprite in tipsSprite)
+                foreach (var tips in tipsSprite)
                 {
-                    if (tipsSprite.fireSize == data.fireSize)
+                    if (tips.fireSize == data.fireSize)
                     {
-                        imgTips.sprite = tipsSprite.sprite;
+                        imgTips.sprite = tips.sprite;
                         
                         imgTips.SetNativeSize();
                         break;
@@ -144,7 +144,7 @@ public class CookDumpling_WorkProgress : Singleton<CookDumpling_WorkProgress> {
                 FireSize(CookDumpling_FireProgress.Instance.GetFireSize());
                 if (data.prefSoy != null)
                 {
-                    GameObject objSoy = Instantiate(data.prefSoy);
+                    Instantiate(data.prefSoy);
                 }
             }
         }
@@ -206,7 +206,7 @@ public class CookDumpling_WorkProgress : Singleton<CookDumpling_WorkProgress> {
 
     public bool IsWait()
     {
-        return state == State.wait ? true : false;
+        return state == State.wait;
     }
 
     public void FireSize(float fireSize)

@@ -7,7 +7,7 @@ public class CookShrimp_LoadFood : Singleton<CookShrimp_LoadFood> {
     public Transform parent;
 
     private int index;
-    private int finishedCount;
+    private int spawnedCount;
 
     private void Start()
     {
@@ -20,8 +20,8 @@ public class CookShrimp_LoadFood : Singleton<CookShrimp_LoadFood> {
                 {
                     GameObject food = Instantiate(foodData[i].prefObj);
                     food.transform.SetParent(parent, false);
-                    food.transform.position = new Vector3(8, 2 - finishedCount * 2, 0);
-                    finishedCount++;
+                    food.transform.position = new Vector3(8, 2 - spawnedCount * 2, 0);
+                    spawnedCount++;
 
                     break;
                 }

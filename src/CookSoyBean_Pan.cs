@@ -47,11 +47,11 @@ public class CookSoyBean_Pan : MonoBehaviour
     {
         bonePan.animation.Play("Cook", 0);
     }
-    private void Idle(NotifyEvent obj)
+    private void Idle(NotifyEvent evt)
     {
         bonePan.animation.Stop(null);
     }
-    private void AddJelly(NotifyEvent obj)
+    private void AddJelly(NotifyEvent evt)
     {
         showMat = true;
     }

@@ -6,7 +6,7 @@ public class CustumerAnimation : MonoBehaviour {
     public GameObject objTouch;
     public float speed = 3;
     public string roleName;
-    public UnityArmatureComponent animation;
+    public UnityArmatureComponent roleWalk;
     public UnityArmatureComponent roleWalkBack;
     CustumerState custumerState;
     enum CustumerState
@@ -22,8 +22,8 @@ public class CustumerAnimation : MonoBehaviour {
 
     void Start ()
     {
-        animation.gameObject.SetActive(true);
-        animation.animation.Play("Walk", 0);
+        roleWalk.gameObject.SetActive(true);
+        roleWalk.animation.Play("Walk", 0);
         roleWalkBack.gameObject.SetActive(false);
         roleWalkBack.AddEventListener(EventObject.COMPLETE, FinishedAnimation);
     }
@@ -33,7 +33,7 @@ public class CustumerAnimation : MonoBehaviour {
     {
         if(StartSuShi.Instance().hasCustumer)
         {
-            objTouch.gameObject.GetComponent<PolygonCollider2D>().enabled = false;
+            objTouch.GetComponent<PolygonCollider2D>().enabled = false;
         }
         switch(custumerState)
         {
@@ -53,7 +53,7 @@ public class CustumerAnimation : MonoBehaviour {
         {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction);
-            if (hit && hit.collider.gameObject == objTouch.gameObject)
+            if (hit && hit.collider.gameObject == objTouch)
             {
                 Debug.Log("点中" + gameObject.name);
                 Singleton<AudioManager>.Instance.PlayEffect("Click2");
@@ -63,7 +63,7 @@ public class CustumerAnimation : MonoBehaviour {
         }
         else
         {
-            if (gameObject.GetComponent<UnityEngine.Transform>().localScale.x > 0)
+            if (transform.localScale.x > 0)
             {
                 transform.Translate(Vector2.left * speed * Time.deltaTime);
             }
@@ -99,7 +99,7 @@ public class CustumerAnimation : MonoBehaviour {
             transform.position = middlePos;
             custumerState = CustumerState.wait;
             Debug.Log("播放进入动画");
-            animation.gameObject.SetActive(false);
+            roleWalk.gameObject.SetActive(false);
             roleWalkBack.gameObject.SetActive(true);
             roleWalkBack.animation.Play("Walk", 1);
             roleWalkBack.transform.position = roleWalkBack.transform.position + Vector3.up * 2;   
@@ -112,7 +112,7 @@ public class CustumerAnimation : MonoBehaviour {
         switch (type)
         {
             case EventObject.COMPLETE:
-                if (eventObject.animationState.name == ("Walk"))
+                if (eventObject.animationState.name == "Walk")
                 {
                     roleWalkBack.gameObject.SetActive(false);
                     Singleton<SceneLoader>.Instance.LoadScene("餐馆内部", true, true);

@@ -20,10 +20,9 @@ public class CutFoodCharge : Singleton<CutFoodCharge>
     {
         Texture2D tex = sr.sprite.texture;
         float height = tex.height;
-        float width = (float)tex.width * (curVal / maxVal);
+        float width = tex.width * (curVal / maxVal);
         width = width <= 0 ? 1 : width;
         width = width >= tex.width ? tex.width : width;
-        Sprite tempSp = Sprite.Create(tex, new Rect(0, 0, width, height), new Vector2(0, 0.5f));
-        sr.sprite = tempSp;
+        sr.sprite = Sprite.Create(tex, new Rect(0, 0, width, height), new Vector2(0, 0.5f));
     }
 }

@@ -33,7 +33,7 @@ public class CutFood_FoodController : MonoBehaviour
         ChineseFoodNotificationCenter.GetInstance().RemoveObserver("GAME_FINISHED", Disable);
 
     }
-    void Disable(NotifyEvent obj)
+    void Disable(NotifyEvent evt)
     {
         gameObject.SetActive(false);
     }

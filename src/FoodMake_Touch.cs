@@ -31,7 +31,7 @@ public class FoodMake_Touch : Common_Item {
     {
         ChineseFoodNotificationCenter.GetInstance().RemoveObserver(listenNotifyEventType, Ready);
     }
-    private void Ready(NotifyEvent obj)
+    private void Ready(NotifyEvent evt)
     {
         if (state != State.disable)
         {

@@ -26,8 +26,8 @@ public class MakePineapple_Mince : MonoBehaviour
         }
     }
 
-    public void MoveTo(GameObject obj)
+    public void MoveTo(GameObject dest)
     {
-        objDest = obj;
+        objDest = dest;
     }
 }
