@@ -43,7 +43,7 @@ public class CatchFood_AddFood : Singleton<CatchFood_AddFood>
         index++;
         if (index >= objPoses.Length)
         {
-            Tips_Touch.Instance.ShowFinger1(transform.position, Vector2.zero, 0);
+            Tips_Touch.Instance.ShowStaticFinger(transform.position, Vector2.zero, 0);
         }
         return posObj;
     }

@@ -28,7 +28,7 @@ public class CatchFood_FoodController : Common_Item
         rb.AddForce(new Vector2(Random.Range(50, 100) * dir , Random.Range(25, 50)) * 100);
         rb.AddTorque(Random.Range(-18000,18000));
         state = State.idle;
-        Tips_Touch.Instance.ShowFinger1(transform.position, Vector2.zero, 0);
+        Tips_Touch.Instance.ShowStaticFinger(transform.position, Vector2.zero, 0);
 
         Debug.Log("食物飞的音效");
         AudioManager.Instance.PlayEffect("飞", false);

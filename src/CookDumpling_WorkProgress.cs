@@ -135,11 +135,11 @@ public class CookDumpling_WorkProgress : Singleton<CookDumpling_WorkProgress> {
                 }
                 if (CookDumpling_FireProgress.Instance.GetFireSize() > data.fireSize)
                 {
-                    Tips_Touch.Instance.ShowFinger1(new Vector2(5.1f, -2), Vector2.zero, 0);
+                    Tips_Touch.Instance.ShowStaticFinger(new Vector2(5.1f, -2), Vector2.zero, 0);
                 }
                 else
                 {
-                    Tips_Touch.Instance.ShowFinger1(new Vector2(5.1f, 2), Vector2.zero, 0);
+                    Tips_Touch.Instance.ShowStaticFinger(new Vector2(5.1f, 2), Vector2.zero, 0);
                 }
                 FireSize(CookDumpling_FireProgress.Instance.GetFireSize());
                 if (data.prefSoy != null)

@@ -73,7 +73,7 @@ public class CutNoodle : MonoBehaviour
 		originScale.x += Time.deltaTime / 3f;
 		objNoodle.transform.localScale = originScale;
 		if (originScale.x > 1.5f && !Singleton<Tips_Touch>.Instance.animationTip.gameObject.activeSelf) {
-			Singleton<Tips_Touch>.Instance.ShowFinger1 (objParent.transform.position, Vector2.zero, 0f);
+			Singleton<Tips_Touch>.Instance.ShowStaticFinger (objParent.transform.position, Vector2.zero, 0f);
 		}
 		if (Input.GetMouseButtonUp (0) && originScale.x > 1.5f) {
 			Singleton<AudioManager>.Instance.PlayEffect ("通用动作2", false);

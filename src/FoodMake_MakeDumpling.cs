@@ -33,7 +33,7 @@ public class FoodMake_MakeDumpling : Common_Item
         curCharge = 0;
         state = State.idle;
         objTouch = phaseData[makeTimes].objTouch;
-        Singleton<Tips_Touch>.Instance.ShowFinger1(phaseData[makeTimes].objTouch.transform.position, new Vector2(1, -0.5f), 0);
+        Singleton<Tips_Touch>.Instance.ShowStaticFinger(phaseData[makeTimes].objTouch.transform.position, new Vector2(1, -0.5f), 0);
         Singleton<UI_Charge>.Instance.SetValue(curCharge, maxCharge);
 
     }
@@ -97,7 +97,7 @@ public class FoodMake_MakeDumpling : Common_Item
                     Debug.Log("等待继续捏饺子");
                     state = State.idle;
                     objTouch = phaseData[makeTimes].objTouch;
-                    Singleton<Tips_Touch>.Instance.ShowFinger1(phaseData[makeTimes].objTouch.transform.position, new Vector2(1, -0.5f), 0);
+                    Singleton<Tips_Touch>.Instance.ShowStaticFinger(phaseData[makeTimes].objTouch.transform.position, new Vector2(1, -0.5f), 0);
                 }
                 break;
         }

@@ -49,7 +49,7 @@ public class ResturantRole : Singleton<ResturantRole>
             Singleton<ResturantCamera>.Instance.transform.position = resPos;
 
             Debug.Log("全部阶段完成");
-            Dish curDishData = Singleton<DataManager>.Instance.GetDishData(gameData.selectDishName);
+            Singleton<DataManager>.Instance.GetDishData(gameData.selectDishName);
             if(gameData.selectDishName == "炒面")
             {
                 StartEatNoodle();
@@ -121,8 +121,8 @@ public class ResturantRole : Singleton<ResturantRole>
         Vector2 target = objSeat.transform.position;
         Vector2 newPos = Vector2.MoveTowards(origin, target, moveSpeed * Time.deltaTime);
         transform.position = newPos;
-        float leng = (origin - target).magnitude;
-        if(leng <= 0.01f)
+        float distance = (origin - target).magnitude;
+        if(distance <= 0.01f)
         {
             target.y = 0.28f;
             transform.position = target;        
@@ -161,9 +161,9 @@ public class ResturantRole : Singleton<ResturantRole>
         //小于0则朝右，大于0则朝左
         int mulValue = dirVec.x > 0 ? 1 : -1;
         //初始状态为朝左，所有这是正的不用改变
-        Vector3 dir = roleBone.transform.localScale;
-        dir.x = Mathf.Abs(dir.x) * -mulValue;
-        roleBone.transform.localScale = dir; 
+        Vector3 scale = roleBone.transform.localScale;
+        scale.x = Mathf.Abs(scale.x) * -mulValue;
+        roleBone.transform.localScale = scale; 
     }
 
     public void StartEat()
@@ -266,8 +266,8 @@ public class ResturantRole : Singleton<ResturantRole>
                             Singleton<SushiContainers>.Instance.MoveFoodToMouth();
                         }                            
                         break;
-                    case ("Delicious"):
-                    case ("Terrible"):
+                    case "Delicious":
+                    case "Terrible":
                         roleEat.animation.Play("Idle", 0);
                         CreateGold(gold);
                         break;

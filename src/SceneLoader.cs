@@ -8,7 +8,7 @@ public class SceneLoader : Singleton<SceneLoader>
 {
 	public Canvas canvas;
 	private AsyncOperation asyncOperation;
-	public Image spriteRenderer;
+	public Image fadeImage;
 	int index = 0;
 	bool withLoadingScene = false;
 	private SceneState sceneState = SceneState.empty;
@@ -26,7 +26,7 @@ public class SceneLoader : Singleton<SceneLoader>
 		if (Singleton<SceneLoader>.Instance.gameObject != gameObject) {
 			DestroyObject (gameObject);
 		} else {
-			DontDestroyOnLoad (transform.gameObject);
+			DontDestroyOnLoad (gameObject);
 		}
 	}
 	// Use this for initialization
@@ -51,7 +51,7 @@ public class SceneLoader : Singleton<SceneLoader>
 	}
 	private void UpdateFadeIn ()
 	{
-		Color c = spriteRenderer.color;
+		Color c = fadeImage.color;
 		c.a += fadeSpeed;
 		if (c.a >= 0.95f) {
 			c.a = 1;
@@ -61,25 +61,25 @@ public class SceneLoader : Singleton<SceneLoader>
 			StartCoroutine (RealLoadScene (sceneName, true));
 			sceneState = SceneState.empty;
 		}
-		spriteRenderer.color = c;
+		fadeImage.color = c;
 	}
 	private void UpdateFadeOut ()
 	{
-		Color c = spriteRenderer.color;
+		Color c = fadeImage.color;
 		c.a -= fadeSpeed;
 		if (c.a <= 0.05f) {
 			c.a = 0;
 			sceneState = SceneState.empty;
-			spriteRenderer.gameObject.SetActive (false);
+			fadeImage.gameObject.SetActive (false);
 		}
-		spriteRenderer.color = c;
+		fadeImage.color = c;
 	}
 
-	IEnumerator RealLoadScene (string sn, bool val = true)
+	IEnumerator RealLoadScene (string sceneName, bool allowActivation = true)
 	{
 		yield return new WaitForEndOfFrame ();
-		asyncOperation = SceneManager.LoadSceneAsync (sn);
-		asyncOperation.allowSceneActivation = val;
+		asyncOperation = SceneManager.LoadSceneAsync (sceneName);
+		asyncOperation.allowSceneActivation = allowActivation;
 		yield return asyncOperation;
 		asyncOperation = null;
 	}
@@ -91,28 +91,28 @@ public class SceneLoader : Singleton<SceneLoader>
 	{
 		Time.timeScale = 1;
 		canvas.worldCamera = Camera.main;
-		spriteRenderer.gameObject.SetActive (false);
+		fadeImage.gameObject.SetActive (false);
 	}
 
 	IEnumerator WaitToShow (float seconds)
 	{
 		yield return new WaitForSeconds (seconds);
 		Time.timeScale = 1;
-		Color c = spriteRenderer.color;
+		Color c = fadeImage.color;
 		c.a = 1;
-		spriteRenderer.color = c;
+		fadeImage.color = c;
 		canvas.worldCamera = Camera.main;
-		spriteRenderer.gameObject.SetActive (false);
+		fadeImage.gameObject.SetActive (false);
 	}
 	public void LoadScene (string sceneName, bool fIn = true, bool withScene = false)
 	{
 		this.withLoadingScene = withScene;
 		index = 0;
 		this.sceneName = sceneName;
-		Color c = spriteRenderer.color;
+		Color c = fadeImage.color;
 		c.a = 1;
-		spriteRenderer.color = c;
-		spriteRenderer.gameObject.SetActive (true);
+		fadeImage.color = c;
+		fadeImage.gameObject.SetActive (true);
 
 		Singleton<WaitToDoSomething>.Instance.DoThis (1, () => {
 			Singleton<AudioManager>.Instance.StopAllEffectAndVoice ();

@@ -28,7 +28,7 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
                 instance = go.AddComponent<T>();
             }
 
-            if ((Application.isEditor) && (!Application.isPlaying))
+            if (Application.isEditor && !Application.isPlaying)
             {
                 Destroy(instance);
                 instance = null;
@@ -50,7 +50,7 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     /// </summary>
     public static bool exists
     {
-        get { return (instance != null); }
+        get { return instance != null; }
         set { }
     }
 }

@@ -9,7 +9,7 @@ public class StartGame : MonoBehaviour {
     public Transform canvasTransform;
     private float timer;
 
-    private int i = 0;
+    private int prefabIndex = 0;
 
     void Start()
     {
@@ -21,13 +21,13 @@ public class StartGame : MonoBehaviour {
     IEnumerator MakeAppear()
     {
         yield return new WaitForSeconds(2);
-        Instantiate(prefabs[i], canvasTransform.transform);
-        i++;
-        if (i < prefabs.Length)
+        Instantiate(prefabs[prefabIndex], canvasTransform);
+        prefabIndex++;
+        if (prefabIndex < prefabs.Length)
         {
             StartCoroutine(MakeAppear());
         }
-        if (i == 3)
+        if (prefabIndex == 3)
         {
             hospital.SetActive(true);
         }

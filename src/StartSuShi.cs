@@ -75,7 +75,7 @@ public class StartSuShi : MonoBehaviour {
         {
             go.transform.localScale = new Vector3(-1, 1, 1);
         }
-        if (go.GetComponent<UnityEngine.Transform>().localScale.x > 0)
+        if (go.transform.localScale.x > 0)
         {
             go.transform.SetParent(rightBornPos, false);
             go.transform.position = rightBornPos.position;

@@ -39,7 +39,7 @@ public class SteamDumpling_Camera : MonoBehaviour
                 sr.color = c;
                 if (sr.color.a >= 1)
                 {
-                    objShader.gameObject.SetActive(true);
+                    objShader.SetActive(true);
                     sr.enabled = false;
                     state = State.wait;
                 }

@@ -92,7 +92,7 @@ public class SushiContainers : Singleton<SushiContainers> {
 			objContainers[i].sushiToEat.transform.localScale = new Vector3(1,1,1);
 			objContainers[i].sushiToEat.transform.GetChild(0).localScale = new Vector3(0.2f, 0.2f, 0.2f);
 			objContainers[i].sushiToEat.transform.GetChild(0).localPosition = Vector3.zero;
-			Debug.Log(container.gameObject.name);
+			Debug.Log(container.name);
 			objContainers[i].sushiToEat.animator.enabled = true;
 		}
 		

@@ -41,9 +41,9 @@ public class Tips_Touch : Singleton<Tips_Touch> {
 	/// Shows the static finger at pos plus offset. Only the finger turns by angle; the hint root
 	/// stays upright.
 	/// </summary>
-	public void ShowFinger1(Vector2 pos,Vector2 offset,float angle)
+	public void ShowStaticFinger(Vector2 pos,Vector2 offset,float angle)
 	{
-		objFinger.gameObject.SetActive(true);
+		objFinger.SetActive(true);
 		transform.position = pos + offset;
 		transform.rotation = Quaternion.Euler(new Vector3(0,0,0));
 
@@ -157,7 +157,7 @@ public class Tips_Touch : Singleton<Tips_Touch> {
 		animationTip.transform.GetComponent<SpriteRenderer>().sprite = spArrow;
 		animationTip.Play("提示点击");
 		// The static finger is hidden so that only the click animation remains.
-		objFinger.gameObject.SetActive(false);
+		objFinger.SetActive(false);
 	}
 
 	public void ShowGoBack(Vector2 pos,float angle)
@@ -191,9 +191,9 @@ public class Tips_Touch : Singleton<Tips_Touch> {
 			// The copy is activated below, so the shared original may stay hidden.
 			GameObject tip =Instantiate(animationTip.gameObject,tipRoot.transform);
 			tip.transform.localPosition = Vector3.zero;
-			tip.transform.GetComponent<SpriteRenderer>().sprite = spArrow;
-			tip.transform.GetComponent<SpriteRenderer>().color = color;
-			tip.gameObject.SetActive(true);
+			tip.GetComponent<SpriteRenderer>().sprite = spArrow;
+			tip.GetComponent<SpriteRenderer>().color = color;
+			tip.SetActive(true);
 			tip.GetComponent<Animation>().Play("提示点击");
 			_tipList.Add(tipRoot);
 		}
@@ -207,9 +207,9 @@ public class Tips_Touch : Singleton<Tips_Touch> {
 		tipRoot.transform.position = pos + offset;
 		GameObject tip =Instantiate(animationTip.gameObject,tipRoot.transform);
 		tip.transform.localPosition = Vector3.zero;
-		tip.transform.GetComponent<SpriteRenderer>().sprite = spArrow;
-		tip.transform.GetComponent<SpriteRenderer>().color = color;
-		tip.gameObject.SetActive(true);
+		tip.GetComponent<SpriteRenderer>().sprite = spArrow;
+		tip.GetComponent<SpriteRenderer>().color = color;
+		tip.SetActive(true);
 		tip.GetComponent<Animation>().Play("提示点击");
 		_tipList.Add(tipRoot);
 	}
@@ -221,8 +221,8 @@ public class Tips_Touch : Singleton<Tips_Touch> {
 		tipRoot.transform.position = pos + offset;
 		GameObject tip =Instantiate(animationTip.gameObject,tipRoot.transform);
 		tip.transform.localPosition = Vector3.zero;
-		tip.transform.GetComponent<SpriteRenderer>().sprite = spArrow;
-		tip.gameObject.SetActive(true);
+		tip.GetComponent<SpriteRenderer>().sprite = spArrow;
+		tip.SetActive(true);
 		tip.GetComponent<Animation>().Play("提示点击");
 		_tipList.Add(tipRoot);
 	}

@@ -21,17 +21,17 @@ public class UI_Charge : Singleton<UI_Charge> {
 
 	public void SetValue(float curVal,float maxVal)
 	{
-		var t = sr.sprite.texture;
-		float width = t.width * (curVal / maxVal);
-		float height = t.height ;
+		var tex = sr.sprite.texture;
+		float width = tex.width * (curVal / maxVal);
+		float height = tex.height ;
 		// The width is clamped between 1 pixel and the full texture width. For example, a
 		// 200-pixel texture at 30 of 60 gives a 100-pixel sprite, and a value of 0 gives 1 pixel.
 		width = width <= 0 ? 1 : width;
-		width = width > t.width ? t.width : width;
+		width = width > tex.width ? tex.width : width;
 		// The pivot sits at the middle of the left edge, so the bar grows to the right.
-		Sprite sha = Sprite.Create(t,new Rect(0,0,width,height),new Vector2(0,0.5f));
+		Sprite sprite = Sprite.Create(tex,new Rect(0,0,width,height),new Vector2(0,0.5f));
 		if (madeSprite != null) Destroy(madeSprite);
-		madeSprite = sha;
-		sr.sprite = sha;
+		madeSprite = sprite;
+		sr.sprite = sprite;
 	}
 }

@@ -65,7 +65,7 @@ public class UI_Countdown : Singleton<UI_Countdown>
 		state = State.stop;
 	}
 
-	public  void  Pause()
+	public void Pause()
 	{
 		state = State.pause;
 	}

@@ -19,7 +19,7 @@ public class ServiceTests
         tips.Show(Vector2.zero, MoveType.rotateLeft);
         Assert.Equal(("提示旋转", 180f), (tip.playing, tips.transform.eulerAngles.y));
         Assert.Same(tips.spRotateArrow, tip.GetComponent<SpriteRenderer>().sprite);
-        tips.ShowFinger1(Vector2.one, Vector2.one, 30);
+        tips.ShowStaticFinger(Vector2.one, Vector2.one, 30);
         Assert.True(tips.objFinger.activeSelf);
         Assert.Equal((30f, 0f), (tips.objFinger.transform.eulerAngles.z, tips.transform.eulerAngles.z));
         tips.ShowClick(Vector2.zero);
