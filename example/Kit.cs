@@ -127,7 +127,7 @@ namespace Example
             Obj("Main Camera", 0, 0).Tagged("MainCamera").Add<Camera>().transform.position = new Vector3(0, 0, -10);
             GameObject loader = Obj("SceneLoader");
             Canvas canvas = Ui("Canvas", loader).Add<Canvas>();
-            loader.Add<SceneLoader>(l => { l.canvas = canvas; l.fadeImage = Picture("遮罩", canvas.gameObject, 1920, 1080); });
+            loader.Add<SceneLoader>(l => { l.canvas = canvas; l.spriteRenderer = Picture("遮罩", canvas.gameObject, 1920, 1080); });
         }
 
         /// The hints, timer, scroll, pause menu, charge bar and camera zoom of every cooking scene.

@@ -47,7 +47,7 @@ namespace Example
             {
                 c.objTouch = touch;
                 c.roleName = role;
-                c.roleWalk = Obj("行走", 0, 0, go).Bones();
+                c.animation = Obj("行走", 0, 0, go).Bones();
                 c.roleWalkBack = Obj("进店", 0, 0, go).Bones();
             });
             return Prefab(go);

@@ -6,7 +6,7 @@ public class CustumerAnimation : MonoBehaviour {
     public GameObject objTouch;
     public float speed = 3;
     public string roleName;
-    public UnityArmatureComponent roleWalk;
+    public UnityArmatureComponent animation;
     public UnityArmatureComponent roleWalkBack;
     CustumerState custumerState;
     enum CustumerState
@@ -22,8 +22,8 @@ public class CustumerAnimation : MonoBehaviour {
 
     void Start ()
     {
-        roleWalk.gameObject.SetActive(true);
-        roleWalk.animation.Play("Walk", 0);
+        animation.gameObject.SetActive(true);
+        animation.animation.Play("Walk", 0);
         roleWalkBack.gameObject.SetActive(false);
         roleWalkBack.AddEventListener(EventObject.COMPLETE, FinishedAnimation);
     }
@@ -99,7 +99,7 @@ public class CustumerAnimation : MonoBehaviour {
             transform.position = middlePos;
             custumerState = CustumerState.wait;
             Debug.Log("播放进入动画");
-            roleWalk.gameObject.SetActive(false);
+            animation.gameObject.SetActive(false);
             roleWalkBack.gameObject.SetActive(true);
             roleWalkBack.animation.Play("Walk", 1);
             roleWalkBack.transform.position = roleWalkBack.transform.position + Vector3.up * 2;   

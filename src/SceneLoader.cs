@@ -8,7 +8,7 @@ public class SceneLoader : Singleton<SceneLoader>
 {
 	public Canvas canvas;
 	private AsyncOperation asyncOperation;
-	public Image fadeImage;
+	public Image spriteRenderer;
 	int index = 0;
 	bool withLoadingScene = false;
 	private SceneState sceneState = SceneState.empty;
@@ -51,7 +51,7 @@ public class SceneLoader : Singleton<SceneLoader>
 	}
 	private void UpdateFadeIn ()
 	{
-		Color c = fadeImage.color;
+		Color c = spriteRenderer.color;
 		c.a += fadeSpeed;
 		if (c.a >= 0.95f) {
 			c.a = 1;
@@ -61,18 +61,18 @@ public class SceneLoader : Singleton<SceneLoader>
 			StartCoroutine (RealLoadScene (sceneName, true));
 			sceneState = SceneState.empty;
 		}
-		fadeImage.color = c;
+		spriteRenderer.color = c;
 	}
 	private void UpdateFadeOut ()
 	{
-		Color c = fadeImage.color;
+		Color c = spriteRenderer.color;
 		c.a -= fadeSpeed;
 		if (c.a <= 0.05f) {
 			c.a = 0;
 			sceneState = SceneState.empty;
-			fadeImage.gameObject.SetActive (false);
+			spriteRenderer.gameObject.SetActive (false);
 		}
-		fadeImage.color = c;
+		spriteRenderer.color = c;
 	}
 
 	IEnumerator RealLoadScene (string sceneName, bool allowActivation = true)
@@ -91,28 +91,28 @@ public class SceneLoader : Singleton<SceneLoader>
 	{
 		Time.timeScale = 1;
 		canvas.worldCamera = Camera.main;
-		fadeImage.gameObject.SetActive (false);
+		spriteRenderer.gameObject.SetActive (false);
 	}
 
 	IEnumerator WaitToShow (float seconds)
 	{
 		yield return new WaitForSeconds (seconds);
 		Time.timeScale = 1;
-		Color c = fadeImage.color;
+		Color c = spriteRenderer.color;
 		c.a = 1;
-		fadeImage.color = c;
+		spriteRenderer.color = c;
 		canvas.worldCamera = Camera.main;
-		fadeImage.gameObject.SetActive (false);
+		spriteRenderer.gameObject.SetActive (false);
 	}
 	public void LoadScene (string sceneName, bool fIn = true, bool withScene = false)
 	{
 		this.withLoadingScene = withScene;
 		index = 0;
 		this.sceneName = sceneName;
-		Color c = fadeImage.color;
+		Color c = spriteRenderer.color;
 		c.a = 1;
-		fadeImage.color = c;
-		fadeImage.gameObject.SetActive (true);
+		spriteRenderer.color = c;
+		spriteRenderer.gameObject.SetActive (true);
 
 		Singleton<WaitToDoSomething>.Instance.DoThis (1, () => {
 			Singleton<AudioManager>.Instance.StopAllEffectAndVoice ();

@@ -65,7 +65,7 @@ public class StartSuShi : MonoBehaviour {
         lastIndex = custumerIndex;
 
         GameObject go = GameObject.Instantiate(animationOfCustumers[custumerIndex]);
-        GameObject node = go.GetComponent<CustumerAnimation>().roleWalk.gameObject;
+        GameObject node = go.GetComponent<CustumerAnimation>().animation.gameObject;
         int value = Random.Range(0, 2);
         if (value == 0)
         {
