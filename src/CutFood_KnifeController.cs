@@ -43,7 +43,7 @@ public class CutFood_KnifeController : Common_Item
     public override void FollowMouse()
     {
         var pos = (Vector2)transform.position;
-        pos.y = ((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition)).y - dis.y;
+        pos.y = Camera.main.ScreenToWorldPoint(Input.mousePosition).y - dis.y;
         pos.y = pos.y < minY ? minY : pos.y;
         pos.y = pos.y > maxY ? maxY : pos.y;
         transform.position = pos;

@@ -69,13 +69,13 @@ public class CutNoodle : MonoBehaviour
 	}
 	private void UpdateMaking ()
 	{
-		Vector3 originScale = objNoodle.transform.localScale;
-		originScale.x += Time.deltaTime / 3f;
-		objNoodle.transform.localScale = originScale;
-		if (originScale.x > 1.5f && !Singleton<Tips_Touch>.Instance.animationTip.gameObject.activeSelf) {
+		Vector3 scale = objNoodle.transform.localScale;
+		scale.x += Time.deltaTime / 3f;
+		objNoodle.transform.localScale = scale;
+		if (scale.x > 1.5f && !Singleton<Tips_Touch>.Instance.animationTip.gameObject.activeSelf) {
 			Singleton<Tips_Touch>.Instance.ShowStaticFinger (objParent.transform.position, Vector2.zero, 0f);
 		}
-		if (Input.GetMouseButtonUp (0) && originScale.x > 1.5f) {
+		if (Input.GetMouseButtonUp (0) && scale.x > 1.5f) {
 			Singleton<AudioManager>.Instance.PlayEffect ("通用动作2", false);
 			mechine.animation.timeScale = 6;
 			mechine.animation.Play ("cut", 1);
@@ -88,8 +88,7 @@ public class CutNoodle : MonoBehaviour
 		Vector2 newPos = Vector2.MoveTowards (originPos, objContainers [curPhase].transform.position, Time.deltaTime * 30);
 		objNoodle.transform.position = newPos;
 		Vector2 dis = (Vector2)objContainers [curPhase].transform.position - originPos;
-		float newDisWeight = dis.magnitude;
-		float weight = newDisWeight / originDis.magnitude;
+		float weight = dis.magnitude / originDis.magnitude;
 		weight += (1 - weight) * 0.2f;
 		Vector3 newScale = objNoodle.transform.localScale;
 		newScale.y = newScale.z = newScale.x = weight;

@@ -24,11 +24,11 @@ public class Destination : MonoBehaviour
         {
             Vector2 originPos = transform.position;
             Vector2 newPos = Vector2.MoveTowards(originPos, targetPos, Time.deltaTime * moveSpeed);
-            transform.position = (newPos);
+            transform.position = newPos;
             if ((targetPos - newPos).magnitude <= 0.01f)
             {
 				
-                transform.position = (targetPos);
+                transform.position = targetPos;
                 Game.Instance().rightWall.SetActive(true);
                 if (PlayerPrefs.GetInt("Level") == 3)
                 {
@@ -36,25 +36,25 @@ public class Destination : MonoBehaviour
                 }
                 if (PlayerPrefs.GetInt("Level") == 2 || PlayerPrefs.GetInt("Level") == 14 || PlayerPrefs.GetInt("Level") == 18)
                 {
-                    gameObject.transform.Find("障碍 (1)").gameObject.GetComponent<Animator>().SetBool("move", true);
-                    gameObject.transform.Find("障碍").gameObject.GetComponent<Animator>().SetBool("move", true);
+                    transform.Find("障碍 (1)").GetComponent<Animator>().SetBool("move", true);
+                    transform.Find("障碍").GetComponent<Animator>().SetBool("move", true);
                 }
                 if (PlayerPrefs.GetInt("Level") == 6 || PlayerPrefs.GetInt("Level") == 7)
                 {
-                    gameObject.transform.Find("障碍").gameObject.GetComponent<Animator>().SetBool("move", true);
+                    transform.Find("障碍").GetComponent<Animator>().SetBool("move", true);
                     Debug.Log("开始动画");
 
                 }
                 if (PlayerPrefs.GetInt("Level") == 8 || PlayerPrefs.GetInt("Level") == 10 || PlayerPrefs.GetInt("Level") == 9)
                 {
-                    gameObject.transform.Find("阻挡 (1)").gameObject.GetComponent<Animator>().SetBool("move", true);
-                    gameObject.transform.Find("阻挡").gameObject.GetComponent<Animator>().SetBool("move", true);
+                    transform.Find("阻挡 (1)").GetComponent<Animator>().SetBool("move", true);
+                    transform.Find("阻挡").GetComponent<Animator>().SetBool("move", true);
                     Debug.Log("开始动画");
 
                 }
                 if (PlayerPrefs.GetInt("Level") == 13 || PlayerPrefs.GetInt("Level") == 20)
                 {
-                    GameObject.Find("小框").gameObject.GetComponent<Animator>().SetBool("move", true);
+                    GameObject.Find("小框").GetComponent<Animator>().SetBool("move", true);
 
                     Debug.Log("开始动画");
 
@@ -62,8 +62,8 @@ public class Destination : MonoBehaviour
 
                 if (PlayerPrefs.GetInt("Level") == 15)
                 {
-                    GameObject.Find("小框 (1)").gameObject.GetComponent<Animator>().SetBool("move", true);
-                    Debug.Log(GameObject.Find("小框 (1)").gameObject.GetComponent<Animator>());
+                    GameObject.Find("小框 (1)").GetComponent<Animator>().SetBool("move", true);
+                    Debug.Log(GameObject.Find("小框 (1)").GetComponent<Animator>());
                 }
 
 				
@@ -73,7 +73,7 @@ public class Destination : MonoBehaviour
         }
         if (Game.Instance().destinationCanMove)
         {
-            Game.Instance().rightWall.gameObject.SetActive(false);
+            Game.Instance().rightWall.SetActive(false);
             backPos = new Vector3(defaultX, transform.position.y, 0);
             Vector2 originPos = transform.position;
             Vector2 newPos = Vector2.MoveTowards(originPos, backPos, Time.deltaTime * moveSpeed);
@@ -92,16 +92,5 @@ public class Destination : MonoBehaviour
                 
             }
         }
-
-
-
-
-
-
-
-
-
-
-
     }
 }

@@ -13,13 +13,13 @@ public class Finger_Tips : Singleton<Finger_Tips>
     private Tweener _tweener;
     private bool _isRotate;
     private Transform _childTrans;
-    private Vector2 _tempPos;
+    private Vector2 _rotateCenter;
 
     // Start is called before the first frame update
     void Start()
     {
         _originPos = transform.position;
-        _childTrans = transform.Find("Finger").GetComponent<Transform>();
+        _childTrans = transform.Find("Finger");
     }
 
     // Update is called once per frame
@@ -29,7 +29,7 @@ public class Finger_Tips : Singleton<Finger_Tips>
         {
             // The body orbits the pivot 3 degrees clockwise each frame while the child turns 3
             // degrees back, so the finger keeps the same on-screen angle as it circles.
-            transform.RotateAround(_tempPos, Vector3.forward, -3.0f);
+            transform.RotateAround(_rotateCenter, Vector3.forward, -3.0f);
             _childTrans.Rotate(Vector3.forward, 3.0f);
         }
     }
@@ -67,7 +67,7 @@ public class Finger_Tips : Singleton<Finger_Tips>
     public void ShowRotateFinger(Vector2 pos)
     {
         gameObject.SetActive(true);
-        _tempPos = pos;
+        _rotateCenter = pos;
         // Starting one unit up and one unit right puts the finger on a circle of radius about 1.41
         // around pos, which Update then traces.
         transform.position = pos + new Vector2(1.0f, 1.0f);

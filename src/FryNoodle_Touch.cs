@@ -23,7 +23,6 @@ public class FryNoodle_Touch : Common_Item
         originPos = transform.position;
         state = State.idle;
 
-        var data = touchPhaseData[index];
         Singleton<Tips_Touch>.Instance.Show(touchPhaseData[index].touchPos,touchPhaseData[index].type);
     }
 

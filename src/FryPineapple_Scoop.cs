@@ -15,10 +15,10 @@ public class FryPineapple_Scoop : Common_Item
 
     public override void TouchUpOnHit()
     {
-        var state=bone.animation.Play("Drop",1);
+        var dropState=bone.animation.Play("Drop",1);
         transform.position = (Vector2)objHit.transform.position + offset;
-        this.state = State.wait;
-        Singleton<WaitToDoSomething>.Instance.DoThis(state.totalTime, () =>
+        state = State.wait;
+        Singleton<WaitToDoSomething>.Instance.DoThis(dropState.totalTime, () =>
         {
             ChineseFoodNotificationCenter.GetInstance().PostNotification(new NotifyEvent("ADD_SOY", gameObject));
         });

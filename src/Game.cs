@@ -220,8 +220,8 @@ public class Game : MonoBehaviour {
             if (touchTime <= targetTime)
             {
                 movingAnimPercentage = touchTime / targetTime;
-                Camera.main.GetComponent<Camera>().orthographicSize = 5.4f - movingAnimPercentage * 0.4f;
-                Camera.main.GetComponent<Camera>().orthographicSize = Camera.main.GetComponent<Camera>().orthographicSize >= 5 ? Camera.main.GetComponent<Camera>().orthographicSize : 5f;
+                Camera.main.orthographicSize = 5.4f - movingAnimPercentage * 0.4f;
+                Camera.main.orthographicSize = Camera.main.orthographicSize >= 5 ? Camera.main.orthographicSize : 5f;
             }
             needleAnimState = needleAnim.animation.GotoAndStopByProgress("Draw", movingAnimPercentage);
             needleAnimState.resetToPose = false;
@@ -231,15 +231,15 @@ public class Game : MonoBehaviour {
         if (Input.GetMouseButtonUp(0))
         {
 
-            Camera.main.GetComponent<Camera>().orthographicSize = 5.4f;
+            Camera.main.orthographicSize = 5.4f;
             touchTime = 0;
             shootingAnimPercentage = 1 - movingAnimPercentage;
             gameState = SmallGameState.shoot;
             mass = 0;
             var go = Instantiate(_goSign, _parent);
             go.transform.position = new Vector3(10f, 0f, 0f);
-            var sizeTrans = _parent.GetComponent<RectTransform>().sizeDelta;
-            go.GetComponentInChildren<Text>().text = Mathf.RoundToInt(sizeTrans.y/ 473 * 100) + "%";
+            var barSize = _parent.GetComponent<RectTransform>().sizeDelta;
+            go.GetComponentInChildren<Text>().text = Mathf.RoundToInt(barSize.y/ 473 * 100) + "%";
             go.transform.SetParent(_container);
             if (_container.childCount > 1)
             {

@@ -2,7 +2,7 @@
  * Plays the end-of-game celebration by spawning particle prefabs at spawn points and flinging each
  * one upward with a random 2D force. Launches alternate between right and left, and each launch
  * plays a sound through the AudioManager. Start runs the staggered coroutine with six launches 0.2
- * seconds apart. PlayEffect1 instead launches one burst from every point in a single frame.
+ * seconds apart. PlayEffectAtOnce instead launches one burst from every point in a single frame.
  */
 using UnityEngine;
 using System;
@@ -24,7 +24,7 @@ public class GameEndEffect : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartPlayEffect3(6, 0.2f);
+        StartPlayEffectInTurn(6, 0.2f);
     }
 
     // Update is called once per frame
@@ -32,7 +32,7 @@ public class GameEndEffect : MonoBehaviour
     {
     }
 
-    private void PlayEffect1()
+    private void PlayEffectAtOnce()
     {
         for(int i = 0; i < _points.Length; ++i)
         {
@@ -54,12 +54,12 @@ public class GameEndEffect : MonoBehaviour
         }
     }
 
-    private void StartPlayEffect3(int times, float delayTime)
+    private void StartPlayEffectInTurn(int times, float delayTime)
     {
-        StartCoroutine(PlayEffect3(times, delayTime));
+        StartCoroutine(PlayEffectInTurn(times, delayTime));
     }
 
-    private IEnumerator PlayEffect3(int times, float delayTime)
+    private IEnumerator PlayEffectInTurn(int times, float delayTime)
     {
         for (int i = 0; i < times; ++i)
         {

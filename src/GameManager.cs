@@ -79,7 +79,7 @@ public class GameManager : Singleton<GameManager>
         }
         Singleton<AudioManager>.Instance.PlayEffect("按钮", false);
         Singleton<DataManager>.Instance.InitDish();
-        objWhole.gameObject.SetActive(false);
+        objWhole.SetActive(false);
     }
 
     private IEnumerator ShowWhole(float seconds)
