@@ -1,5 +1,5 @@
-// 挂蛋液: the sauce bottles poured into the pot (J13), the eggs tapped into the bowl (J14), the
-// stirring gesture (J15) and each saved sky food battered and fried (J16), chained by
+// 挂蛋液: the sauce bottles poured into the pot, the eggs tapped into the bowl, the
+// stirring gesture and each saved sky food battered and fried, chained by
 // ADD_SOY_COMPLETED, ADD_EGG_COMPLETED and MIX_EGG_COMPLETED.
 using DragonBones;
 using UnityEngine;

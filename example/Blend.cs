@@ -1,4 +1,4 @@
-// 磨豆浆: blending the beans (J26). Put the cover on the blender, then hold the blender: the charge
+// 磨豆浆: blending the beans. Put the cover on the blender, then hold the blender: the charge
 // bar (能量条) fills and the clip shakes harder, the progress grows while there is charge; released,
 // the charge drains. A full progress finishes the scene.
 using UnityEngine;

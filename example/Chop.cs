@@ -1,4 +1,4 @@
-// 剁菜: the dish's chopping board, loaded by Plating_LoadData, chopped by taps (J12).
+// 剁菜: the dish's chopping board, loaded by Plating_LoadData, chopped by taps.
 using UnityEngine;
 using static Example.Kit;
 

@@ -1,6 +1,6 @@
-// 诊所 and levelSickbed, the clinic (J33): pictures come every 2 s, then the hospital button; inside,
+// 诊所 and levelSickbed, the clinic: pictures come every 2 s, then the hospital button; inside,
 // the dog walks in and the door closes. The talking doctor (FadeAnimation) is a UI armature drawn by
-// UnityUGUIDisplay (J38), and the sign keeps its pivot at its foot (SpritePivot), for J36.
+// UnityUGUIDisplay, and the sign keeps its pivot at its foot (SpritePivot).
 using System;
 using DragonBones;
 using UnityEngine;

@@ -1,5 +1,5 @@
 // 切菜: the dish's foods come onto the board one after another and are cut by dragging the knife
-// (J07). Food() also makes the peeled shrimp of 剥虾.
+// Food() also makes the peeled shrimp of 剥虾.
 using UnityEngine;
 using static Example.Kit;
 

@@ -1,5 +1,5 @@
 // 飞刀切菜: a pineapple flies in from the right and stops under the knife's line; dragging the knife
-// down onto it there cuts it, meeting it in flight knocks it back (J10).
+// down onto it there cuts it, meeting it in flight knocks it back.
 using UnityEngine;
 using static Example.Kit;
 

@@ -1,4 +1,4 @@
-// 炒面: noodles fried on the stove (J22). Its steps: the noodles and the greens, dragged into the pan
+// 炒面: noodles fried on the stove. Its steps: the noodles and the greens, dragged into the pan
 // (each spawns its pieces and posts ADD_SOY), and the stir, whose gestures roll the pan (ROLL_PAN)
 // and end with ADD_SOY; the noodles and the pan's food darken with the progress.
 using DragonBones;

@@ -1,4 +1,4 @@
-// 炒菠萝饭: pineapple rice fried on the stove (J23). Its steps: the scoop of pineapple dropped on the
+// 炒菠萝饭: pineapple rice fried on the stove. Its steps: the scoop of pineapple dropped on the
 // pan (Drop, then ADD_SOY) and the stir, which drives the pan's clip by its progress (MIX_PAN) and
 // ends with ADD_SOY; a finished stir loops the pan's next clip.
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The street's menus (J31, J32), added to 寿司游戏入口: the mini-game entries (SmallGameEnter,
+// The street's menus, added to 寿司游戏入口: the mini-game entries (SmallGameEnter,
 // UIMiniGameMgr), More with its store links (UIMoreMgr, UI_More, UI_LikeUs), About us and the
 // privacy scroll (UIAboutUsMgr).
 using UnityEngine;

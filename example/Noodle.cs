@@ -1,5 +1,5 @@
 // 拉面: the machine pushes out a noodle; once it is long enough, letting go of the mouse cuts it
-// and the cut noodle shrinks into the next bowl (J11).
+// and the cut noodle shrinks into the next bowl.
 using UnityEngine;
 using static Example.Kit;
 

@@ -1,5 +1,5 @@
-// 剥虾: each shrimp is scrubbed clean with the brush (J08); for 炸虾 its shell is then pulled off
-// (a CutFood, J07). The shrimp is saved as the sky food 虾.
+// 剥虾: each shrimp is scrubbed clean with the brush; for 炸虾 its shell is then pulled off
+// (a CutFood). The shrimp is saved as the sky food 虾.
 using UnityEngine;
 using static Example.Kit;
 

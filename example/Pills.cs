@@ -1,8 +1,8 @@
-// 收集药丸, the pill game (J29, J30): hold the needle and let go, and the pill flies at the box that
+// 收集药丸, the pill game: hold the needle and let go, and the pill flies at the box that
 // slid in; its 20 levels live in Resources as 收集药丸/关卡N. The floor (下墙) ends where the box's
 // pit begins and the right wall (撞墙) stands behind the box, so a short hold drops the pill on the
 // floor, a longer one lands it in the box; after a win the box slides away and the pill falls out
-// below. A win's panel throws the fireworks of J36 (GameEndEffect, PsCol).
+// below. A win's panel throws the fireworks (GameEndEffect, PsCol).
 using System;
 using UnityEngine;
 using UnityEngine.UI;

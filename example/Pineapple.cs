@@ -1,4 +1,4 @@
-// 做菠萝: filling the pineapple (J24). Tap the bowl: the mince flies to the empty shell, a pineapple
+// 做菠萝: filling the pineapple. Tap the bowl: the mince flies to the empty shell, a pineapple
 // is made (START_MAKE_PINEAPPLE) and filled by a swipe (FoodMake_Touch), which lights an icon
 // (LIGHT_ICON); three icons finish the scene. Plating_LoadData starts the timer and shows the scene.
 using UnityEngine;

@@ -1,4 +1,4 @@
-// 寿司摆盘: plating, the last phase of every dish but 炒面 (J28). The plate takes the dish's sprite;
+// 寿司摆盘: plating, the last phase of every dish but 炒面. The plate takes the dish's sprite;
 // Plating_LoadData loads the dish's containers (SushiContainers, kept into 餐馆内部 where the guest
 // eats from them): three containers holding the dish's food, or, for the shrimp dishes, filled by
 // Plating_LoadSkyFood with the saved sky foods (two for 白灼虾, whose two shrimps fill them). Drag each ornament onto its spot (its guide line

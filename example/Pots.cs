@@ -1,5 +1,5 @@
-// The pots on the stove: 煎饺子 (pan-fried dumplings, J18), 煮虾 (boiled shrimp, J19) and 蒸饺子
-// (steamed dumplings, J20).
+// The pots on the stove: 煎饺子 (pan-fried dumplings), 煮虾 (boiled shrimp) and 蒸饺子
+// (steamed dumplings).
 using UnityEngine;
 using static Example.Kit;
 

@@ -1,4 +1,4 @@
-// 烤菠萝: roasting the pineapple (J25). Push the tray into the oven (SETUP_PINEAPPLE, the hand
+// 烤菠萝: roasting the pineapple. Push the tray into the oven (SETUP_PINEAPPLE, the hand
 // shows), swipe the door shut (a FoodMake_Touch that posts CLOSE_ROAST_BOX), then press 开关: the
 // dial turns for 10 s and the pineapple comes out roasted.
 using UnityEngine;

@@ -1,5 +1,5 @@
 // 空中切菜: vegetables fly up from either side; two taps cut one and save it as a sky food, and
-// one that falls to the floor is lost (J09).
+// one that falls to the floor is lost.
 using UnityEngine;
 using static Example.Kit;
 

@@ -1,4 +1,4 @@
-// 煮豆浆: soy milk on the stove (J21). Its steps: the fan with its thermometer, the scoop with its
+// 煮豆浆: soy milk on the stove. Its steps: the fan with its thermometer, the scoop with its
 // bubbles and the glucose, each ending with ADD_SOY; the pan cooks while the fire is on.
 using UnityEngine;
 using static Example.Kit;

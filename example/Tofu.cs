@@ -1,4 +1,4 @@
-// 压豆腐: pressing the tofu (J27). Drag each weight onto its slot (the slots show while one is held):
+// 压豆腐: pressing the tofu. Drag each weight onto its slot (the slots show while one is held):
 // it glides in (ADD_WEIGHTS) and the cover plays its next clip with water; after the last clip the
 // scene is finished. Mudjack_Cover starts the timer and shows the scene.
 using UnityEngine;

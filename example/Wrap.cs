@@ -1,4 +1,4 @@
-// 包饺子: each dumpling is folded by the wrap gesture (J15), then pinched at its two corners (J17);
+// 包饺子: each dumpling is folded by the wrap gesture, then pinched at its two corners;
 // its LIGHT_ICON lights an icon, the done dumpling goes and the next comes; the last icon ends the scene.
 using DragonBones;
 using UnityEngine;
