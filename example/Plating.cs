@@ -1,9 +1,9 @@
 // 寿司摆盘: plating, the last phase of every dish but 炒面. The plate takes the dish's sprite;
 // Plating_LoadData loads the dish's containers (SushiContainers, kept into 餐馆内部 where the guest
 // eats from them): three containers holding the dish's food, or, for the shrimp dishes, filled by
-// Plating_LoadSkyFood with the saved sky foods (two for 白灼虾, whose two shrimps fill them). Drag each ornament onto its spot (its guide line
-// shows while held); the first set up lights the gray icon (TakeFood_DestFoodIcon), and the dish's
-// count of ornaments set up finishes the scene.
+// Plating_LoadSkyFood with the saved sky foods (two for 白灼虾, whose two shrimps fill them). Drag
+// each ornament onto its spot (its guide line shows while held); the first set up lights the gray
+// icon (TakeFood_DestFoodIcon), and the dish's count of ornaments set up finishes the scene.
 using System;
 using UnityEngine;
 using static Example.Kit;

@@ -94,10 +94,10 @@ namespace UnityEngine
         }
     }
 
-    /// Legacy clips: each one plays for length seconds of game time.
     /// A legacy clip's state, only declared: its name is DragonBones' too.
     public class AnimationState { }
 
+    /// Legacy clips: each one plays for length seconds of game time.
     public class Animation : Behaviour
     {
         public string clip = "default";
